@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class DHBoxMissions : MonoBehaviour
+{
+	public int index;
+	public string nama;
+	public bool isDone;
+	public int rewards;
+	public Transform transLocked;
+	public Transform transUnLocked;
+	public Transform transReward;
+	public Sprite previewicon;
+
+	private Collider2D collider;
+	private Vector3 worldpos;
+
+	
+
+	/// <summary>
+	/// Achievement.Instance must already exist by Awake, since InitData reads it.
+	/// </summary>
+	private void Awake() {
+		this.collider = this.transform.GetComponent<Collider2D>();
+		this.InitData();
+	}
+
+	private void Start () {
+		this.InitData();
+	}
+
+	public void InitData() {
+		this.rewards = Achievement.Instance.GetRewardValue(this.index);
+		// Only status 2 counts as done here.
+		this.isDone = Achievement.Instance.GetStatus(this.index) == 2;
+
+		this.transReward.GetComponent<TypogenicText>().Text = this.rewards.ToString();
+		this.transLocked.gameObject.SetActive(!this.isDone);
+		this.transUnLocked.gameObject.SetActive(this.isDone);
+	}
+	
+	private void Update () {
+		if (Input.GetMouseButtonUp(0))
+		{
+			this.worldpos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+
+			if (this.isDone) {
+				this.transLocked.gameObject.SetActive(!this.isDone);
+				this.transUnLocked.gameObject.SetActive(this.isDone);
+			}
+		}
+		else if (Input.GetMouseButtonDown(0))
+		{
+			this.worldpos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			if (this.collider.OverlapPoint(this.worldpos)) {
+				// While pressed on a done mission, the views are swapped; any release restores
+				// them.
+				if (this.isDone) {
+					this.transLocked.gameObject.SetActive(this.isDone);
+					this.transUnLocked.gameObject.SetActive(!this.isDone);
+				}
+			}
+		}
+	}
+	
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class DHFreeCoinBox : MonoBehaviour {
+
+    public DHSlotCoins slotcoin;
+    public DHBoxCoins boxcoin;
+    public TypogenicText buttontext;
+    public Collider2D mycollider;
+    public GameObject glowbackground;
+
+	// Use this for initialization
+	void Start () {
+        // Set once at start; later changes to coinbonus are not shown.
+        boxcoin.valueobject.Text = slotcoin.coinbonus.ToString();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        // Only the Minutes part is compared, so 0:45 remaining already counts as ready.
+        if (GameData.main.GetCoinCooldown().Minutes <= 0)
+        {
+            mycollider.enabled = true;
+            buttontext.Text = "Get";
+            glowbackground.gameObject.SetActive(true);
+        }
+        else
+        {
+            mycollider.enabled = false; ;
+            // Two minutes five seconds shows as 02:05.
+            string time = string.Format("{0:00}:{1:00}", GameData.main.GetCoinCooldown().Minutes, GameData.main.GetCoinCooldown().Seconds);
+            buttontext.Text = time;
+            glowbackground.gameObject.SetActive(false);
+        }
+	
+	}
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// Purchase-done popup for diamonds; blocks the shop and diamond slot while open.
+/// </summary>
+public class DHPurchaseDiamond : MonoBehaviour
+{
+	public Collider2D buttonok;
+	public Camera camera;
+	public DHShopInfo shopinfo;
+	public DHSlotDiamonds slotdiamonds;
+	public Animator animator;
+	Vector3 worldpos;
+	readonly Vector3 oriscale = new Vector3(1,1,1);
+	readonly Vector3 zoomscale = new Vector3(1.1f, 1.1f, 1.1f);
+
+	void OnEnable()
+	{	
+		DisableOther(true);
+		Debug.Log(" dfasdfsf "+slotdiamonds.enabled);
+	}
+
+	void DisableOther(bool disable)
+	{
+		shopinfo.enabled = !disable;
+		slotdiamonds.enabled = !disable;
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+		if(Input.GetMouseButtonUp(0))
+		{
+			worldpos = camera.ScreenToWorldPoint(Input.mousePosition);
+			if(buttonok.OverlapPoint(worldpos))
+			{
+				// Input is given back first; the close animation only hides the popup.
+				DisableOther(false);
+				animator.SetTrigger("close");
+				buttonok.transform.localScale = oriscale;
+			}
+		}
+		else if(Input.GetMouseButton(0))
+		{
+			worldpos = camera.ScreenToWorldPoint(Input.mousePosition);
+			if(buttonok.OverlapPoint(worldpos))
+			{
+				buttonok.transform.localScale = zoomscale;
+			}
+			else
+			{
+				buttonok.transform.localScale = oriscale;
+			}
+		}
+	}
+}
