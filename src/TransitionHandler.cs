@@ -2,6 +2,11 @@ using UnityEngine;
 
 public class TransitionHandler : MonoBehaviour {
 
+	/// <summary>
+	/// Named scene indexes: the main menu and the map.
+	/// </summary>
+	public enum GameState { GS_SHOP_MISSION = 3, GS_MENU = 6 }
+
 	private GameObject transitions;
 	private Animator anim;
 	private Transitions transScript;
@@ -35,5 +40,9 @@ public class TransitionHandler : MonoBehaviour {
 
 		anim.SetTrigger("fadein");
 
+	}
+
+	public void FadeIn(GameState nextState) {
+		FadeIn((int)nextState);
 	}
 }
