@@ -1,0 +1,96 @@
+using UnityEngine;
+
+/// <summary>
+/// Runs one battle round: set up, Ready-Go, battle, pause and the round's end. Every battle script
+/// under it finds it as its parent.
+/// </summary>
+public class SWGameManager : MonoBehaviour {
+	/// <summary>
+	/// 0 means not set up yet.
+	/// </summary>
+	public enum GameState { GetRady = 1, Battle, Tutor, Pause, GameOver }
+	public GameState gameState;
+	public SWStageBackground stageBackground;
+	/// <summary>
+	/// The number of meteors one strike splits its damage over.
+	/// </summary>
+	public int jumlahMeteor;
+
+	public SWUIMiniMap miniMap;
+	public SWUIReadyGo readyGo;
+	public SWUIPause pause;
+	public LoadingBar towerBar;
+	public GameObject winPanel;
+	public GameObject losePanel;
+	public SWUIStat[] stats;
+
+	private GameState sebelumPause;
+
+	/// <summary>
+	/// Puts the towers and heroes already in the scene on the minimap, counts a play and starts the
+	/// Ready-Go.
+	/// </summary>
+	public void SuperInit() {
+		SWTower[] towers = GetComponentsInChildren<SWTower>();
+		for(int i = 0 ; i < towers.Length ; i++)
+			miniMap.AddMiniMapPoint(towers[i]);
+		SWHero[] heroes = GetComponentsInChildren<SWHero>();
+		for(int i = 0 ; i < heroes.Length ; i++)
+			miniMap.AddMiniMapPoint(heroes[i]);
+		GameData.main.PlayCounter++;
+		gameState = GameState.GetRady;
+		readyGo.StartAnimation();
+	}
+
+	void Update () {
+		// The Ready-Go clip hides its object at its end; the battle runs from then on.
+		if(gameState == GameState.GetRady && !readyGo.gameObject.activeSelf)
+			gameState = GameState.Battle;
+	}
+
+	/// <summary>
+	/// lost is the fraction of health the player's tower has lost.
+	/// </summary>
+	public void TowerHurt(float lost) {
+		towerBar.Set(1f - lost, 1f);
+	}
+
+	/// <summary>
+	/// Ends the round once, won when the enemy tower fell.
+	/// </summary>
+	public void MenujuKehancuran(bool won) {
+		if(gameState == GameState.GameOver) return;
+		gameState = GameState.GameOver;
+		if(won) {
+			if(GameData.SelectedStage > GameData.SilverKey) {
+				GameData.SilverKey = GameData.SelectedStage;
+				GameData.IsNewSilverKey = true;
+			}
+			Achievement.Instance.ClearedStageCounter++;
+			GameData.IsTutorial = false;
+		}
+		winPanel.SetActive(won);
+		losePanel.SetActive(!won);
+		for(int i = 0 ; i < stats.Length ; i++)
+			stats[i].BeginCount();
+	}
+
+	/// <summary>
+	/// Called by the pause button.
+	/// </summary>
+	void Pause() {
+		if(gameState == GameState.Pause || gameState == GameState.GameOver) return;
+		sebelumPause = gameState;
+		gameState = GameState.Pause;
+		pause.Panggil();
+	}
+
+	/// <summary>
+	/// Called by the pause panel's continue button; the hide clip hides the panel at its end.
+	/// </summary>
+	void Resume() {
+		if(gameState != GameState.Pause) return;
+		gameState = sebelumPause;
+		pause.animasi.PlayQueued("HidePause");
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Places the battle camera at cameraX, kept within plus or minus minmaxCameraX; a swipe in battle
+/// moves it.
+/// </summary>
+public class SWStageBackground : MonoBehaviour {
+	public SWGameManager gameManager;
+	public Camera battleCamera;
+	public float cameraX;
+	public float minmaxCameraX;
+
+	private float tapX;
+	private float tapCameraX;
+
+	void Start () {
+		if(!gameManager)gameManager = GetComponentInParent<SWGameManager>();
+		if(!battleCamera)battleCamera = Camera.main;
+	}
+
+	/// <summary>
+	/// The pointer's x relative to the camera, so the camera's own move does not count as a swipe.
+	/// </summary>
+	float PointerX() {
+		return battleCamera.ScreenToWorldPoint(Input.mousePosition).x - battleCamera.transform.position.x;
+	}
+
+	void Update () {
+		if(gameManager.gameState == SWGameManager.GameState.Battle) {
+			if(Input.GetMouseButtonDown(0)) {
+				tapX = PointerX();
+				tapCameraX = cameraX;
+			}
+			else if(Input.GetMouseButton(0)) {
+				// The scene follows the finger: swiping left moves the camera right.
+				cameraX = tapCameraX - (PointerX() - tapX);
+			}
+		}
+		cameraX = Mathf.Clamp(cameraX, -minmaxCameraX, minmaxCameraX);
+		Vector3 pos = battleCamera.transform.position;
+		battleCamera.transform.position = new Vector3(cameraX, pos.y, pos.z);
+	}
+}

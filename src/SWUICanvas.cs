@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The battle's hero slots: each summons its hero at the player's base, then waits its cooldown,
+/// which counts down only in battle.
+/// </summary>
+public class SWUICanvas : MonoBehaviour {
+	public SWGameManager gameManager;
+	public SWUIMiniMap miniMap;
+	public SWTower playerTower;
+	public HeroSlot[] heroSlot;
+
+	[System.Serializable]
+	public class HeroSlot {
+		public Selectable heroButton;
+		public SpriteRenderer heroBack;
+		public SWHero hero;
+		public float cooldown;
+		public float curCooldown;
+	}
+
+	void Start () {
+		if(!gameManager)gameManager = GetComponentInParent<SWGameManager>();
+	}
+
+	void FixedUpdate () {
+		if(gameManager.gameState == SWGameManager.GameState.Battle) {
+			for(int i = 0 ; i < heroSlot.Length ; i++)
+				heroSlot[i].curCooldown = Mathf.MoveTowards(heroSlot[i].curCooldown, 0f, Time.deltaTime);
+		}
+	}
+
+	/// <summary>
+	/// Called by slot i's hero button; does nothing while that slot's cooldown runs.
+	/// </summary>
+	public void Summon(int i) {
+		if(heroSlot[i].curCooldown > 0 || !heroSlot[i].hero) return;
+		SWHero hero = Instantiate(heroSlot[i].hero, playerTower.transform.position, Quaternion.identity) as SWHero;
+		hero.transform.parent = playerTower.transform.parent;
+		hero.gameObject.SetActive(true);
+		miniMap.AddMiniMapPoint(hero);
+		heroSlot[i].curCooldown = heroSlot[i].cooldown;
+	}
+}
