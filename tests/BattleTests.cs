@@ -1,0 +1,543 @@
+// The battle (jobs 23-29): a battle scene built in code under its SWGameManager, run for frames.
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BattleTests {
+
+	SWGameManager gm;
+	SWUIMiniMap mini;
+	SWUIReadyGo ready;
+	SWTower player, enemy;
+	SWUIStat stat;
+	SWUICanvas canvas;
+
+	static GameObject Obj(string name, Transform parent, bool active = true) {
+		GameObject go = new GameObject(name);
+		go.SetActive(active);
+		if (parent != null) {
+			go.transform.parent = parent;
+		}
+		return go;
+	}
+
+	static T Add<T>(GameObject go) where T : Component {
+		return go.GetComponent<T>() ?? go.AddComponent<T>();
+	}
+
+	static BoxCollider2D Box(GameObject go, float w) {
+		BoxCollider2D box = Add<BoxCollider2D>(go);
+		box.size = new Vector2(w, 1f);
+		return box;
+	}
+
+	static SWTriggerEvent2D Area(Transform owner, float w) {
+		GameObject go = Obj("Area", owner);
+		Box(go, w);
+		return go.AddComponent<SWTriggerEvent2D>();
+	}
+
+	static T Prefab<T>(GameObject go) where T : Component {
+		Engine.Asset(go);
+		return go.GetComponent<T>();
+	}
+
+	static SWMiniMapPoint Point() {
+		GameObject go = Obj("Point", null, false);
+		SWMiniMapPoint p = go.AddComponent<SWMiniMapPoint>();
+		p.pentol = go.AddComponent<SpriteRenderer>();
+		go.SetActive(true);
+		return Prefab<SWMiniMapPoint>(go);
+	}
+
+	SWTower Tower(string name, float x, bool isEnemy) {
+		GameObject go = Obj(name, gm.transform);
+		go.transform.position = new Vector3(x, 0f, 0f);
+		Box(go, 1f);
+		SWTower t = go.AddComponent<SWTower>();
+		t.isEnemy = isEnemy;
+		t.maxHealth = 100f;
+		t.triggerArea = Area(go.transform, 4f);
+		return t;
+	}
+
+	/// <summary>
+	/// A hero with its body, animated child and a 2-unit range; built inactive, so the caller wires
+	/// it and then shows it or keeps it as a prefab.
+	/// </summary>
+	static SWHero Hero(string name, float x, bool isEnemy, Transform parent) {
+		GameObject go = Obj(name, parent, false);
+		go.transform.position = new Vector3(x, 0f, 0f);
+		Box(go, 0.5f);
+		GameObject body = Obj("Body", go.transform);
+		Add<Animator>(body);
+		SWHero h = go.AddComponent<SWHero>();
+		h.behaviour = body.AddComponent<SWHeroBehaviour>();
+		h.triggerArea = Area(go.transform, 2f);
+		h.isEnemy = isEnemy;
+		h.maxHealth = 50f;
+		h.damage = 10f;
+		h.knockPower = 1f;
+		h.moveSpeed = 5f;
+		return h;
+	}
+
+	static TypogenicText Text(Transform parent) {
+		return Scene.Text("Text", parent);
+	}
+
+	/// <summary>
+	/// The battle scene: manager, stage camera, minimap, Ready-Go, tower bar, result panels with one
+	/// "+100" row, the two bases at -8 and 8, the hero canvas (slot 0: a player hero, cooldown 1s)
+	/// and one enemy hero at enemyX.
+	/// </summary>
+	void Build(float enemyX = 4f) {
+		Scene.New();
+		GameObject root = Obj("Battle", null, false);
+		gm = root.AddComponent<SWGameManager>();
+		gm.jumlahMeteor = 2;
+		gm.stageBackground = Scene.Add<SWStageBackground>("Stage", root.transform);
+		gm.stageBackground.minmaxCameraX = 10f;
+		mini = Scene.Add<SWUIMiniMap>("MiniMap", root.transform);
+		mini.minmaxScroll = 2f;
+		mini.point = Point();
+		mini.pointTower = Point();
+		mini.playerColor = Color.blue;
+		mini.enemyColor = Color.red;
+		gm.miniMap = mini;
+		GameObject rg = Obj("ReadyGo", root.transform, false);
+		Add<Animation>(rg);
+		ready = rg.AddComponent<SWUIReadyGo>();
+		ready.scrolle = Scene.Add<Scrollbar>("Scroll", root.transform);
+		gm.readyGo = ready;
+		GameObject bar = Obj("TowerBar", root.transform);
+		Add<MeshFilter>(bar);
+		Add<MeshRenderer>(bar);
+		gm.towerBar = bar.AddComponent<LoadingBar>();
+		gm.winPanel = Obj("Win", root.transform, false);
+		gm.losePanel = Obj("Lose", root.transform, false);
+		stat = Scene.Add<SWUIStat>("Row", gm.winPanel.transform);
+		stat.iconStat = Scene.Add<SpriteRenderer>("Icon", stat.transform);
+		stat.kotakBiru = Scene.Add<SpriteRenderer>("Box", stat.transform);
+		stat.killCount = Text(stat.transform);
+		stat.killPrice = Text(stat.transform);
+		stat.otherText1 = Text(stat.transform);
+		stat.otherText2 = Text(stat.transform);
+		stat.value = 100;
+		stat.timeCounting = 0.2f;
+		gm.stats = new[] { stat };
+		player = Tower("PlayerBase", -8f, false);
+		enemy = Tower("EnemyBase", 8f, true);
+		canvas = Scene.Add<SWUICanvas>("Canvas", root.transform);
+		canvas.miniMap = mini;
+		canvas.playerTower = player;
+		SWHero prefab = Hero("Ghost", 0f, false, null);
+		canvas.heroSlot = new[] { new SWUICanvas.HeroSlot { hero = Prefab<SWHero>(prefab.gameObject), cooldown = 1f,
+			heroButton = Scene.Add<Selectable>("Button0"), heroBack = Scene.Add<SpriteRenderer>("Back0") } };
+		SWHero zombie = Hero("Zombie", enemyX, true, root.transform);
+		GameObject fx = Obj("Smoke", null, false);
+		zombie.dieEffect = fx.AddComponent<Effect>();
+		GameObject dmg = Obj("Damage", null, false);
+		dmg.AddComponent<TypogenicText>();
+		zombie.textDamage = dmg.AddComponent<SWUITextDamage>();
+		zombie.textDamage.jarak = 1f;
+		zombie.textDamage.speed = 0.1f;
+		Prefab<Effect>(fx);
+		Prefab<SWUITextDamage>(dmg);
+		zombie.gameObject.SetActive(true);
+		root.SetActive(true);
+	}
+
+	/// <summary>
+	/// Starts the round and plays the Ready-Go clip to its end: the battle runs.
+	/// </summary>
+	void Run() {
+		Engine.Frame();
+		ready.SendMessage("Disable");
+		Engine.Frames(2);
+	}
+
+	SWHero Find(string name) {
+		foreach (SWHero h in gm.GetComponentsInChildren<SWHero>()) {
+			if (h.name.StartsWith(name)) {
+				return h;
+			}
+		}
+		return null;
+	}
+
+	int Points() {
+		return mini.GetComponentsInChildren<SWMiniMapPoint>().Length;
+	}
+
+	SWMiniMapPoint PointOf(Component c) {
+		foreach (SWMiniMapPoint p in mini.GetComponentsInChildren<SWMiniMapPoint>()) {
+			if (p.sopo == c.transform) {
+				return p;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void StartPutsBasesAndHeroesOnTheMiniMapThenReadyGoSlidesIntoBattle() {
+		Build();
+		Engine.Frame();
+		Assert.Equal(SWGameManager.GameState.GetRady, gm.gameState);
+		Assert.Equal(1, GameData.main.PlayCounter);
+		Assert.Equal(3, Points());
+		Assert.True(ready.gameObject.activeSelf);
+		Assert.Contains("ReadyGo", ready.GetComponent<Animation>().queued);
+		Engine.Frame();
+		SWMiniMapPoint zombie = PointOf(Find("Zombie"));
+		Assert.Equal(0.8f, zombie.transform.localPosition.x, 3);
+		Assert.Equal(Color.red, zombie.pentol.color);
+
+		// The clip slides the camera from one end to the other, the scrollbar follows.
+		ready.slideCam = -10f;
+		Engine.Frames(2);
+		Assert.Equal(-10f, Camera.main.transform.position.x, 3);
+		Assert.Equal(0f, ready.scrolle.value, 3);
+		ready.slideCam = 5f;
+		Engine.Frames(2);
+		Assert.Equal(5f, Camera.main.transform.position.x, 3);
+		Assert.Equal(0.75f, ready.scrolle.value, 3);
+
+		ready.SendMessage("Disable");
+		Engine.Frame();
+		Assert.Equal(SWGameManager.GameState.Battle, gm.gameState);
+		// A swipe to the right moves the camera left, within its bounds.
+		Engine.Press(new Vector3(5f, 0f, 0f));
+		Engine.Drag(new Vector3(7f, 0f, 0f));
+		Engine.Release();
+		Assert.Equal(3f, Camera.main.transform.position.x, 2);
+	}
+
+	[Fact]
+	public void SummonedHeroesWalkFightKnockAndDie() {
+		Build(0f);
+		Run();
+		canvas.Summon(0);
+		SWHero ghost = Find("Ghost");
+		Assert.Equal(-8f, ghost.transform.position.x, 3);
+		Assert.Equal(4, Points());
+
+		// Both walk until the other is in range, then attack.
+		SWHero zombie = Find("Zombie");
+		Engine.Frames(120);
+		Animator anim = ghost.behaviour.GetComponent<Animator>();
+		Assert.Equal(2, anim.GetInteger("state"));
+		Assert.Equal(2, zombie.behaviour.GetComponent<Animator>().GetInteger("state"));
+		Assert.True(zombie.transform.position.x - ghost.transform.position.x < 2f);
+
+		float x = zombie.transform.position.x;
+		ghost.behaviour.FireAttackEvent();
+		Assert.Equal(40f, zombie.curHealth);
+		Assert.Equal(x + 0.1f, zombie.transform.position.x, 3);
+		Assert.Equal("10", gm.GetComponentInChildren<SWUITextDamage>().GetComponent<TypogenicText>().Text);
+		for (int i = 0; i < 4; i++) {
+			ghost.behaviour.FireAttackEvent();
+		}
+		Engine.Frames(2);
+		Assert.Null(Find("Zombie"));
+		Assert.Equal(3, Points());
+		Assert.NotNull(gm.GetComponentInChildren<Effect>());
+		// With no opponent left, the ghost walks on.
+		Assert.Equal(1, anim.GetInteger("state"));
+	}
+
+	[Fact]
+	public void BulletHitsTheFirstOpposingHeroElseTheTowerAndTheTowerLooksItsHealth() {
+		Build(7f);
+		GameObject[] look = { Obj("Full", enemy.transform), Obj("Broken", enemy.transform) };
+		GameObject tree = Obj("Look", gm.transform, false);
+		SWExpresiPohon pohon = tree.AddComponent<SWExpresiPohon>();
+		pohon.towere = enemy;
+		pohon.efeksuarae = tree.AddComponent<Effect>();
+		pohon.efeksuarae.clipList = new AudioClip[0];
+		pohon.bentuk = new SWExpresiPohon.Bentuk[2];
+		for (int i = 0; i < 2; i++) {
+			pohon.bentuk[i].spriteRenderere = new[] { Add<SpriteRenderer>(look[i]) };
+		}
+		tree.SetActive(true);
+		Run();
+
+		Assert.Equal(40f, Shoot(7.5f).curHealth);
+		Assert.Equal(100f, enemy.curHealth);
+		Find("Zombie").gameObject.SetActive(false);
+		Shoot(7.5f);
+		Assert.Equal(90f, enemy.curHealth);
+		for (int i = 0; i < 5; i++) {
+			enemy.AttackMe(10f);
+		}
+		Engine.Frame();
+		Assert.False(look[0].activeSelf);
+		Assert.True(look[1].activeSelf);
+	}
+
+	/// <summary>
+	/// A player bullet of 10 damage flies from x 4 to targetX; returns the enemy hero.
+	/// </summary>
+	SWHero Shoot(float targetX) {
+		SWHero zombie = Find("Zombie");
+		GameObject go = Obj("Bullet", gm.transform, false);
+		go.transform.position = new Vector3(4f, 0f, 0f);
+		Box(go, 0.2f);
+		SWBullet b = go.AddComponent<SWBullet>();
+		b.triggerArea = Area(go.transform, 1f);
+		b.damage = 10f;
+		b.moveSpeed = 50f;
+		b.target = new Vector3(targetX, 0f, 0f);
+		go.SetActive(true);
+		Engine.Frames(15);
+		Assert.True(b == null);
+		return zombie;
+	}
+
+	[Fact]
+	public void BulletPassesOwnSideAgents() {
+		Build(20f);
+		Run();
+		SWHero ghost = Hero("Ghost", 5f, false, gm.transform);
+		ghost.gameObject.SetActive(true);
+		Shoot(6f);
+		Assert.Equal(50f, ghost.curHealth);
+		Assert.Equal(100f, enemy.curHealth);
+	}
+
+	[Fact]
+	public void FallingTowerEndsTheRoundWonOrLost() {
+		Build();
+		Run();
+		enemy.AttackMe(100f);
+		Assert.Equal(SWGameManager.GameState.GameOver, gm.gameState);
+		Assert.True(gm.winPanel.activeSelf);
+		Assert.Equal(1, GameData.SilverKey);
+		Assert.True(GameData.IsNewSilverKey);
+		Assert.Equal(1, Achievement.Instance.ClearedStageCounter);
+		Assert.False(GameData.IsTutorial);
+		Engine.Frames(3);
+		Assert.True(enemy == null);
+		Assert.NotEqual("+100", stat.otherText1.Text);
+		Engine.Frames(10);
+		Assert.Equal("+100", stat.otherText1.Text);
+
+		Build();
+		Run();
+		player.AttackMe(30f);
+		Assert.Equal(0.7f, gm.towerBar.currentValue, 3);
+		player.AttackMe(70f);
+		Assert.Equal(0f, gm.towerBar.currentValue, 3);
+		Assert.True(gm.losePanel.activeSelf);
+		Assert.False(gm.winPanel.activeSelf);
+		Assert.Equal(0, GameData.SilverKey);
+		Assert.True(GameData.IsTutorial);
+	}
+
+	[Fact]
+	public void TowerHitAgainAfterItFellCountsOnce() {
+		Build();
+		GameData.SilverKey = 1;
+		Run();
+		enemy.AttackMe(100f);
+		enemy.AttackMe(50f);
+		Assert.Equal(0f, enemy.curHealth);
+		Assert.Equal(1, Achievement.Instance.ClearedStageCounter);
+		Assert.False(GameData.IsNewSilverKey);
+	}
+
+	[Fact]
+	public void SummonWaitsForTheCooldown() {
+		Build(20f);
+		Run();
+		canvas.Summon(0);
+		canvas.Summon(0);
+		Engine.Frames(25);
+		Assert.Equal(0.5f, canvas.heroSlot[0].curCooldown, 2);
+		canvas.Summon(0);
+		Engine.Frame();
+		Assert.Equal(2, gm.GetComponentsInChildren<SWHero>().Length);
+		Engine.Frames(25);
+		canvas.Summon(0);
+		Engine.Frame();
+		Assert.Equal(3, gm.GetComponentsInChildren<SWHero>().Length);
+	}
+
+	/// <summary>
+	/// A meteor of 40% over the manager's 2 meteors, its area 4 wide around x.
+	/// </summary>
+	SuperWeapon Meteor(float x) {
+		LayerMask.SetLayerName(8, "Enemy");
+		LayerMask.SetLayerName(9, "EnemyBase");
+		Find("Zombie").gameObject.layer = 8;
+		enemy.gameObject.layer = 9;
+		GameObject go = Obj("Meteor", gm.transform, false);
+		go.transform.position = new Vector3(x, 0f, 0f);
+		SuperWeapon sw = go.AddComponent<SuperWeapon>();
+		sw.gameManager = gm;
+		sw.area = go.AddComponent<BoxArea2D>();
+		sw.area.rect = new Rect(-2f, -1f, 4f, 2f);
+		sw.PresentageDamage = 40f;
+		sw.maxTarget = 10;
+		go.SetActive(true);
+		return sw;
+	}
+
+	[Fact]
+	public void MeteorHurtsEnemyHeroesAndBaseInsideItsArea() {
+		Build(7f);
+		Run();
+		SWHero ghost = Hero("Ghost", 6.5f, false, gm.transform);
+		ghost.gameObject.SetActive(true);
+		SuperWeapon sw = Meteor(7.5f);
+		Engine.Frame();
+		sw.ActivateCollider();
+		Engine.Frame();
+		Assert.Equal(40f, Find("Zombie").curHealth);
+		Assert.Equal(80f, enemy.curHealth);
+		Assert.Equal(50f, ghost.curHealth);
+	}
+
+	[Fact]
+	public void MeteorMissesTargetsOutsideItsArea() {
+		Build(-3f);
+		Run();
+		SuperWeapon sw = Meteor(3f);
+		Engine.Frame();
+		sw.ActivateCollider();
+		Engine.Frame();
+		Assert.Equal(50f, Find("Zombie").curHealth);
+		Assert.Equal(100f, enemy.curHealth);
+	}
+
+	[Fact]
+	public void PausePanelTogglesMusicAndEffectsAndGreysGiveUpInTutorial() {
+		Build(20f);
+		GameObject go = Obj("Pause", gm.transform, false);
+		SWUIPause pause = go.AddComponent<SWUIPause>();
+		pause.animasi = Add<Animation>(go);
+		pause.uit = go.AddComponent<SWUITemplate>();
+		pause.uit.uiCamera = Camera.main;
+		pause.efeke = go.AddComponent<Effect>();
+		pause.efeke.clipList = new AudioClip[0];
+		Transform bgm = Scene.Button("BGM", -2f, 0f, go.transform);
+		Transform sfx = Scene.Button("SFX", 0f, 0f, go.transform);
+		pause.giveup = Scene.Button("GiveUp", 2f, 0f, go.transform).gameObject;
+		pause.bgmsr = Scene.Add<SpriteRenderer>("BgmOff", bgm);
+		pause.sfxsr = Scene.Add<SpriteRenderer>("SfxOff", sfx);
+		pause.uit.buttons = new[] {
+			new SWUITemplate.ButtonParam { collider2D = bgm.GetComponent<Collider2D>(), targetGameObject = go, methodCall = "BGM" },
+			new SWUITemplate.ButtonParam { collider2D = sfx.GetComponent<Collider2D>(), targetGameObject = go, methodCall = "SFX" } };
+		gm.pause = pause;
+		Run();
+
+		gm.SendMessage("Pause");
+		Assert.Equal(SWGameManager.GameState.Pause, gm.gameState);
+		Engine.Frame();
+		Assert.Contains("ShowPause", pause.animasi.queued);
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f), pause.giveup.GetComponent<SpriteRenderer>().color);
+		Assert.False(pause.giveup.GetComponent<Collider2D>().enabled);
+		Assert.False(pause.bgmsr.gameObject.activeSelf);
+		go.SendMessage("BisaDipencet");
+		Engine.Tap(bgm.position);
+		Assert.False(GameData.IsSoundMusicActive);
+		Assert.True(pause.bgmsr.gameObject.activeSelf);
+		Engine.Tap(sfx.position);
+		Assert.False(GameData.IsSoundEffectActive);
+		Assert.True(pause.sfxsr.gameObject.activeSelf);
+		Engine.Tap(bgm.position);
+		Assert.True(GameData.IsSoundMusicActive);
+
+		gm.SendMessage("Resume");
+		Assert.Equal(SWGameManager.GameState.Battle, gm.gameState);
+	}
+
+	[Fact]
+	public void TutorialStepsTextsAndStates() {
+		Build(20f);
+		GameObject go = Obj("Geany", gm.transform, false);
+		SWTutoriale tuto = go.AddComponent<SWTutoriale>();
+		Add<Animation>(go);
+		tuto.ShowAnim = "ShowGeany";
+		tuto.IdleAnim = "IdleGeany";
+		tuto.HideAnim = "HideGeany";
+		tuto.gameManager = gm;
+		tuto.uiCanvas = canvas;
+		tuto.ItemsMask = Obj("Items", go.transform);
+		tuto.manaBarMask = Obj("Mana", go.transform);
+		tuto.minimapMask = Obj("MiniMapMask", go.transform);
+		tuto.stageMask = Obj("StageMask", go.transform);
+		tuto.pauseMask = Obj("PauseMask", go.transform);
+		tuto.TextBox = Obj("TextBox", go.transform);
+		tuto.isiText = Scene.Add<Text>("Text", go.transform);
+		Selectable[] s = new Selectable[7];
+		for (int i = 0; i < s.Length; i++) {
+			s[i] = Scene.Add<Selectable>("Button" + i, go.transform);
+		}
+		tuto.ContButton = s[0]; tuto.speedButton = s[1]; tuto.meteorButton = s[2]; tuto.manaButton = s[3];
+		tuto.heroButton0 = s[4]; tuto.heroButton1 = s[5]; tuto.heroButton2 = s[6];
+		canvas.heroSlot = new[] { canvas.heroSlot[0], new SWUICanvas.HeroSlot { heroButton = Scene.Add<Selectable>("B1"), heroBack = Scene.Add<SpriteRenderer>("Back1") } };
+		go.SetActive(true);
+		Run();
+
+		Assert.Equal(SWGameManager.GameState.Tutor, gm.gameState);
+		Assert.Equal("Hi! I'm Jinba.", tuto.isiText.text);
+		Assert.Contains("ShowGeany", go.GetComponent<Animation>().queued);
+		for (int i = 1; i <= 5; i++) {
+			tuto.NextStep();
+			Engine.Frame();
+		}
+		Assert.True(tuto.minimapMask.activeSelf);
+		Assert.StartsWith("That is mini map", tuto.isiText.text);
+		canvas.heroSlot[0].curCooldown = 0.1f;
+		for (int i = 6; i <= 17; i++) {
+			tuto.NextStep();
+			Engine.Frame();
+		}
+		Assert.Equal(SWGameManager.GameState.Battle, gm.gameState);
+		Assert.False(tuto.TextBox.activeSelf);
+
+		// Slot 0's cooldown runs out in battle: the tutorial stops it and asks for a summon.
+		Engine.Frames(10);
+		Assert.Equal(SWGameManager.GameState.Tutor, gm.gameState);
+		Engine.Frames(30);
+		Assert.StartsWith("Look like your ghost are ready", tuto.isiText.text);
+		Assert.True(canvas.heroSlot[1].heroButton.interactable);
+		Assert.Equal(Color.yellow, canvas.heroSlot[0].heroBack.color);
+		Assert.False(tuto.ContButton.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void MusicPlaysItsListMutesAndFadesForInterrupts() {
+		Scene.New();
+		GameObject go = Obj("Music", null, false);
+		SWSoundManager music = go.AddComponent<SWSoundManager>();
+		AudioClip a = new AudioClip("a", 0.1f), b = new AudioClip("b", 0.1f);
+		music.demusik = new[] { a, b };
+		music.playOrder = SWSoundManager.PlayOrder.PlayList;
+		go.SetActive(true);
+		Engine.Frame();
+		AudioSource src = go.GetComponents<AudioSource>()[0];
+		Assert.Same(a, src.clip);
+		Engine.Frames(7);
+		Assert.Same(b, src.clip);
+		Engine.Frames(7);
+		Assert.Same(a, src.clip);
+
+		GameData.IsSoundMusicActive = false;
+		Engine.Frame();
+		Assert.True(src.mute);
+		GameData.IsSoundMusicActive = true;
+		Engine.Frame();
+		Assert.False(src.mute);
+
+		AudioSource inter = go.GetComponents<AudioSource>()[1];
+		music.PlayInterruptSound(new AudioClip("boom", 0.1f));
+		Engine.Frames(6);
+		Assert.Equal(0f, src.volume, 3);
+		Assert.True(inter.isPlaying);
+		Engine.Frames(30);
+		Assert.Equal(1f, src.volume, 3);
+		Assert.Equal(0f, inter.volume, 3);
+	}
+}
