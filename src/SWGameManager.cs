@@ -31,15 +31,19 @@ public class SWGameManager : MonoBehaviour {
 	/// Ready-Go.
 	/// </summary>
 	public void SuperInit() {
-		SWTower[] towers = GetComponentsInChildren<SWTower>();
-		for(int i = 0 ; i < towers.Length ; i++)
-			miniMap.AddMiniMapPoint(towers[i]);
-		SWHero[] heroes = GetComponentsInChildren<SWHero>();
-		for(int i = 0 ; i < heroes.Length ; i++)
-			miniMap.AddMiniMapPoint(heroes[i]);
+		TaruhMiniMap(transform);
 		GameData.main.PlayCounter++;
 		gameState = GameState.GetRady;
 		readyGo.StartAnimation();
+	}
+
+	void TaruhMiniMap(Transform parent) {
+		foreach(Transform child in parent) {
+			// AddMiniMapPoint skips a missing tower or hero.
+			miniMap.AddMiniMapPoint(child.GetComponent<SWTower>());
+			miniMap.AddMiniMapPoint(child.GetComponent<SWHero>());
+			TaruhMiniMap(child);
+		}
 	}
 
 	void Update () {

@@ -22,7 +22,6 @@ public class SWHero : SWAgent {
 
 	protected override void Awake() {
 		base.Awake();
-		if(!behaviour)behaviour = GetComponentInChildren<SWHeroBehaviour>();
 		behaviour.OnAttack = OnAttack;
 	}
 

@@ -36,7 +36,7 @@ public class SWStageBackground : MonoBehaviour {
 				cameraX = tapCameraX - (PointerX() - tapX);
 			}
 		}
-		cameraX = Mathf.Clamp(cameraX, -minmaxCameraX, minmaxCameraX);
+		cameraX = Mathf.Max(-minmaxCameraX, Mathf.Min(cameraX, minmaxCameraX));
 		Vector3 pos = battleCamera.transform.position;
 		battleCamera.transform.position = new Vector3(cameraX, pos.y, pos.z);
 	}

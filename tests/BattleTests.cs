@@ -1,4 +1,5 @@
 // The battle (jobs 23-29): a battle scene built in code under its SWGameManager, run for frames.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -33,6 +34,7 @@ public class BattleTests {
 
 	static SWTriggerEvent2D Area(Transform owner, float w) {
 		GameObject go = Obj("Area", owner);
+		go.transform.localPosition = Vector3.zero;
 		Box(go, w);
 		return go.AddComponent<SWTriggerEvent2D>();
 	}
@@ -102,8 +104,8 @@ public class BattleTests {
 		mini.minmaxScroll = 2f;
 		mini.point = Point();
 		mini.pointTower = Point();
-		mini.playerColor = Color.blue;
-		mini.enemyColor = Color.red;
+		mini.playerColor = new Color(0f, 0f, 1f);
+		mini.enemyColor = new Color(1f, 0f, 0f);
 		gm.miniMap = mini;
 		GameObject rg = Obj("ReadyGo", root.transform, false);
 		Add<Animation>(rg);
@@ -157,8 +159,20 @@ public class BattleTests {
 		Engine.Frames(2);
 	}
 
+	/// <summary>
+	/// The T components under root, depth first.
+	/// </summary>
+	static List<T> All<T>(Transform root) {
+		List<T> found = new List<T>();
+		foreach (Transform child in root) {
+			found.AddRange(child.GetComponents<T>());
+			found.AddRange(All<T>(child));
+		}
+		return found;
+	}
+
 	SWHero Find(string name) {
-		foreach (SWHero h in gm.GetComponentsInChildren<SWHero>()) {
+		foreach (SWHero h in All<SWHero>(gm.transform)) {
 			if (h.name.StartsWith(name)) {
 				return h;
 			}
@@ -167,11 +181,11 @@ public class BattleTests {
 	}
 
 	int Points() {
-		return mini.GetComponentsInChildren<SWMiniMapPoint>().Length;
+		return All<SWMiniMapPoint>(mini.transform).Count;
 	}
 
 	SWMiniMapPoint PointOf(Component c) {
-		foreach (SWMiniMapPoint p in mini.GetComponentsInChildren<SWMiniMapPoint>()) {
+		foreach (SWMiniMapPoint p in All<SWMiniMapPoint>(mini.transform)) {
 			if (p.sopo == c.transform) {
 				return p;
 			}
@@ -191,7 +205,7 @@ public class BattleTests {
 		Engine.Frame();
 		SWMiniMapPoint zombie = PointOf(Find("Zombie"));
 		Assert.Equal(0.8f, zombie.transform.localPosition.x, 3);
-		Assert.Equal(Color.red, zombie.pentol.color);
+		Assert.Equal(mini.enemyColor, zombie.pentol.color);
 
 		// The clip slides the camera from one end to the other, the scrollbar follows.
 		ready.slideCam = -10f;
@@ -234,14 +248,14 @@ public class BattleTests {
 		ghost.behaviour.FireAttackEvent();
 		Assert.Equal(40f, zombie.curHealth);
 		Assert.Equal(x + 0.1f, zombie.transform.position.x, 3);
-		Assert.Equal("10", gm.GetComponentInChildren<SWUITextDamage>().GetComponent<TypogenicText>().Text);
+		Assert.Equal("10", All<SWUITextDamage>(gm.transform)[0].GetComponent<TypogenicText>().Text);
 		for (int i = 0; i < 4; i++) {
 			ghost.behaviour.FireAttackEvent();
 		}
 		Engine.Frames(2);
 		Assert.Null(Find("Zombie"));
 		Assert.Equal(3, Points());
-		Assert.NotNull(gm.GetComponentInChildren<Effect>());
+		Assert.Single(All<Effect>(gm.transform));
 		// With no opponent left, the ghost walks on.
 		Assert.Equal(1, anim.GetInteger("state"));
 	}
@@ -282,7 +296,7 @@ public class BattleTests {
 		SWHero zombie = Find("Zombie");
 		GameObject go = Obj("Bullet", gm.transform, false);
 		go.transform.position = new Vector3(4f, 0f, 0f);
-		Box(go, 0.2f);
+		Box(go, 0.2f).isTrigger = true;
 		SWBullet b = go.AddComponent<SWBullet>();
 		b.triggerArea = Area(go.transform, 1f);
 		b.damage = 10f;
@@ -356,11 +370,11 @@ public class BattleTests {
 		Assert.Equal(0.5f, canvas.heroSlot[0].curCooldown, 2);
 		canvas.Summon(0);
 		Engine.Frame();
-		Assert.Equal(2, gm.GetComponentsInChildren<SWHero>().Length);
+		Assert.Equal(2, All<SWHero>(gm.transform).Count);
 		Engine.Frames(25);
 		canvas.Summon(0);
 		Engine.Frame();
-		Assert.Equal(3, gm.GetComponentsInChildren<SWHero>().Length);
+		Assert.Equal(3, All<SWHero>(gm.transform).Count);
 	}
 
 	/// <summary>
