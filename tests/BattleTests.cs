@@ -521,22 +521,34 @@ public class BattleTests {
 		Assert.False(tuto.ContButton.gameObject.activeSelf);
 	}
 
+	static SWSoundManager Music(SWSoundManager.PlayOrder order, params AudioClip[] clips) {
+		GameObject go = Obj("Music", null, false);
+		SWSoundManager music = go.AddComponent<SWSoundManager>();
+		music.demusik = clips;
+		music.playOrder = order;
+		go.SetActive(true);
+		return music;
+	}
+
 	[Fact]
 	public void MusicPlaysItsListMutesAndFadesForInterrupts() {
 		Scene.New();
-		GameObject go = Obj("Music", null, false);
-		SWSoundManager music = go.AddComponent<SWSoundManager>();
 		AudioClip a = new AudioClip("a", 0.1f), b = new AudioClip("b", 0.1f);
-		music.demusik = new[] { a, b };
-		music.playOrder = SWSoundManager.PlayOrder.PlayList;
-		go.SetActive(true);
+		SWSoundManager music = Music(SWSoundManager.PlayOrder.PlayList, a, b);
+		SWSoundManager one = Music(SWSoundManager.PlayOrder.PlayOne, a, b);
+		SWSoundManager shuffle = Music(SWSoundManager.PlayOrder.PlayShuffle, a, b);
+		GameObject go = music.gameObject;
 		Engine.Frame();
 		AudioSource src = go.GetComponents<AudioSource>()[0];
+		AudioClip first = shuffle.GetComponent<AudioSource>().clip;
 		Assert.Same(a, src.clip);
 		Engine.Frames(7);
 		Assert.Same(b, src.clip);
+		Assert.Same(a, one.GetComponent<AudioSource>().clip);
+		Assert.NotSame(first, shuffle.GetComponent<AudioSource>().clip);
 		Engine.Frames(7);
 		Assert.Same(a, src.clip);
+		Assert.Same(first, shuffle.GetComponent<AudioSource>().clip);
 
 		GameData.IsSoundMusicActive = false;
 		Engine.Frame();
