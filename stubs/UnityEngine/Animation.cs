@@ -59,7 +59,6 @@ namespace UnityEngine {
 		public void Play() { PlayDelayed(0f); }
 		public void PlayDelayed(float delay) { playCount++; playing = true; startAt = Time.time + delay; }
 		public void PlayOneShot(AudioClip c) { playCount++; }
-		public void PlayOneShot(AudioClip c, float volumeScale) { playCount++; }
 		public void Stop() { playing = false; }
 	}
 }

@@ -59,7 +59,6 @@ namespace UnityEngine {
 			RunStarts();
 			foreach (Component c in Running()) if (c.isOn && !c.destroyed) Send(c, "Update", null, false);
 			RunCoroutines(1);
-			foreach (Component c in Running()) if (c.isOn && !c.destroyed) Send(c, "LateUpdate", null, false);
 			RunCoroutines(2);
 			RunDestroys();
 		}
@@ -437,16 +436,13 @@ namespace UnityEngine {
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !held && prevHeld; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !prevKeys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && prevKeys.Contains(key); }
 	}
 
 	public enum KeyCode {
 		None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow, RightArrow, LeftArrow
 	}
 
-	public sealed class AsyncOperation : YieldInstruction {
-		public bool isDone { get { return true; } }
-	}
+	public sealed class AsyncOperation : YieldInstruction { }
 
 	public static class Application {
 		public static int loadedLevel { get; set; }
@@ -485,12 +481,10 @@ namespace UnityEngine {
 			else if (asset is Component) Engine.Asset(((Component)asset).gameObject);
 			assets[path] = asset;
 		}
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type type) {
 			Object o;
 			return assets.TryGetValue(path, out o) && type.IsInstanceOfType(o) ? o : null;
 		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 	}
 
 	public static class Random {

@@ -34,9 +34,6 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			return Engine.Clone(original, t => { t.position = position; t.rotation = rotation; });
 		}
-		public static Object Instantiate(Object original, Transform parent) {
-			return Engine.Clone(original, t => t.SetParent(parent, false));
-		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			return (T)Instantiate((Object)original, position, rotation);
@@ -44,7 +41,6 @@ namespace UnityEngine {
 
 		public static void Destroy(Object obj, float t = 0f) { Engine.QueueDestroy(obj, t); }
 		public static void DestroyObject(Object obj, float t = 0f) { Engine.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DoDestroy(obj); }
 	}
 
 	public sealed class GameObject : Object {
@@ -166,7 +162,6 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }

@@ -8,14 +8,6 @@ namespace UnityEngine {
 		public float orthographicSize = 5f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-		// The world rectangle this camera sees.
-		public Rect worldRect {
-			get {
-				Vector3 p = transform.position;
-				float h = orthographicSize, w = h * aspect;
-				return new Rect(p.x - w, p.y - h, 2 * w, 2 * h);
-			}
-		}
 		public Vector3 ScreenToWorldPoint(Vector3 s) {
 			Vector3 p = transform.position;
 			return new Vector3(p.x + (s.x / Screen.width - 0.5f) * 2f * orthographicSize * aspect,
@@ -56,7 +48,6 @@ namespace UnityEngine {
 
 	public class MeshFilter : Component {
 		public Mesh sharedMesh;
-		public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
 	}
 
 	public class Mesh : Object {
@@ -65,7 +56,6 @@ namespace UnityEngine {
 		public int[] triangles = new int[0];
 		public Color[] colors = new Color[0];
 		public Bounds bounds;
-		public void Clear() { Clear(true); }
 		public void Clear(bool keepVertexLayout) {
 			vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors = new Color[0];
 		}
