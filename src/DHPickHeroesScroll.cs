@@ -13,7 +13,7 @@ public class DHPickHeroesScroll : MonoBehaviour {
 
 	public void MoveList(float dy) {
 		pos = transform.localPosition;
-		pos.y = Mathf.Clamp(pos.y + dy, maxPosBottom, maxPosTop);
+		pos.y = Mathf.Max(maxPosBottom, Mathf.Min(pos.y + dy, maxPosTop));
 		transform.localPosition = pos;
 	}
 }
