@@ -10,6 +10,7 @@ public class DHBoxMissions : MonoBehaviour
 	public Transform transUnLocked;
 	public Transform transReward;
 	public Sprite previewicon;
+	public DHAchievementUnlocked achievementunlocked;
 
 	private Collider2D collider;
 	private Vector3 worldpos;
@@ -46,6 +47,10 @@ public class DHBoxMissions : MonoBehaviour
 			if (this.isDone) {
 				this.transLocked.gameObject.SetActive(!this.isDone);
 				this.transUnLocked.gameObject.SetActive(this.isDone);
+				if (this.collider.OverlapPoint(this.worldpos)) {
+					this.achievementunlocked.BoxMission = this;
+					this.achievementunlocked.transform.parent.parent.gameObject.SetActive(true);
+				}
 			}
 		}
 		else if (Input.GetMouseButtonDown(0))
