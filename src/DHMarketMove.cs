@@ -47,7 +47,7 @@ public class DHMarketMove : MonoBehaviour
 				}
 				else {
 					this.vx = x;
-					this.moveLength = Input.GetMouseButtonDown(0) ? 0 : this.moveLength + 1;
+					this.moveLength++;
 				}
 			}
 			else {

@@ -1,30 +1,27 @@
 using UnityEngine;
 
 /// <summary>
-/// A shop page's row of boxes: a drag slides it sideways, between maxLeft and the x it starts at.
+/// A shop page's row of boxes: it rests at x = maxLeft, and a drag slides it left from there by up
+/// to slideLength, so the boxes past the screen come into view.
 /// </summary>
 public class DHSlidingBox : MonoBehaviour
 {
 	public float maxLeft;
+	public float slideLength;
 	/// <summary>
 	/// Set while a popup is open over the page, so a drag does not move the row under it.
 	/// </summary>
 	public bool isFreeze;
 
-	private float startX;
 	private float lastX;
 	private Vector3 worldPos;
 
-	private void Awake() {
-		this.startX = this.transform.position.x;
-	}
-
 	/// <summary>
-	/// Brings the row back to its start.
+	/// Brings the row back to where it rests.
 	/// </summary>
 	public void TransitionIn() {
 		Vector3 pos = this.transform.position;
-		pos.x = this.startX;
+		pos.x = this.maxLeft;
 		this.transform.position = pos;
 	}
 
@@ -38,11 +35,11 @@ public class DHSlidingBox : MonoBehaviour
 			if (!Input.GetMouseButtonDown(0) && !this.isFreeze) {
 				Vector3 pos = this.transform.position;
 				pos.x += this.worldPos.x - this.lastX;
-				if (pos.x < this.maxLeft) {
-					pos.x = this.maxLeft;
+				if (pos.x < this.maxLeft - this.slideLength) {
+					pos.x = this.maxLeft - this.slideLength;
 				}
-				else if (pos.x > this.startX) {
-					pos.x = this.startX;
+				else if (pos.x > this.maxLeft) {
+					pos.x = this.maxLeft;
 				}
 				this.transform.position = pos;
 			}

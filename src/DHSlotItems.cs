@@ -81,9 +81,9 @@ public class DHSlotItems : MonoBehaviour
 			if (!this.buyitemconfirm.gameObject.activeSelf) {
 				this.slidingBox.isFreeze = false;
 			}
-			// Each box spans 3.75 world units and the last five are in view at maxLeft; e.g. with ten
-			// boxes, x = maxLeft + 7.5 gives view index 5 - 2 = 3.
-			this.vViewIndex = this.length - 5 - Mathf.CeilToInt((this.transform.position.x - this.maxLeft) / 3.75f);
+			// Each box spans 3.75 world units; e.g. x = maxLeft - 7.5 gives (-2) * -1 = view index
+			// 2.
+			this.vViewIndex = Mathf.CeilToInt((this.transform.position.x - this.maxLeft) / 3.75f) * -1;
 			if (this.viewIndex != this.vViewIndex) {
 
 				// The loop below reads viewIndex to viewIndex + 4, so itemBox needs at least five

@@ -97,7 +97,7 @@ public class ShopTests {
 		heroes.unlockconfirm = unlock; heroes.upgradeconfirm = upgrade;
 
 		// Item page: ten boxes 3.75 apart from x -7.5; 8 and 9 are the two tiers.
-		items = Page<DHSlotItems>("Items", -18.75f, false);
+		items = Page<DHSlotItems>("Items", 18.75f, false);
 		info.slotItem = items.transform;
 		items.ShopUI = info.transform;
 		items.itemBox = new Transform[10];
@@ -217,10 +217,10 @@ public class ShopTests {
 		return Join(leaf.AddComponent<T>());
 	}
 
-	T Page<T>(string name, float maxLeft, bool shown) where T : Component {
+	T Page<T>(string name, float slideLength, bool shown) where T : Component {
 		GameObject go = Child(name, root);
 		go.SetActive(shown);
-		go.AddComponent<DHSlidingBox>().maxLeft = maxLeft;
+		go.AddComponent<DHSlidingBox>().slideLength = slideLength;
 		return go.AddComponent<T>();
 	}
 
@@ -245,8 +245,11 @@ public class ShopTests {
 		return go.activeSelf;
 	}
 
+	// A finger held still for a moment before it lifts, as a tap is.
 	static void Tap(Vector3 world) {
-		Engine.Tap(world);
+		Engine.Press(world);
+		Engine.Frame();
+		Engine.Release();
 	}
 
 	static string Shown(Transform text) {
