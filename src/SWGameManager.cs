@@ -20,8 +20,6 @@ public class SWGameManager : MonoBehaviour {
 	public SWUIReadyGo readyGo;
 	public SWUIPause pause;
 	public LoadingBar towerBar;
-	public GameObject winPanel;
-	public GameObject losePanel;
 	public SWUIStat[] stats;
 
 	private GameState sebelumPause;
@@ -73,8 +71,6 @@ public class SWGameManager : MonoBehaviour {
 			Achievement.Instance.ClearedStageCounter++;
 			GameData.IsTutorial = false;
 		}
-		winPanel.SetActive(won);
-		losePanel.SetActive(!won);
 		for(int i = 0 ; i < stats.Length ; i++)
 			stats[i].BeginCount();
 	}

@@ -7,10 +7,6 @@ using UnityEngine;
 public class SWHero : SWAgent {
 	public SWGameManager gameManager;
 	public SWHeroBehaviour behaviour;
-	/// <summary>
-	/// Fired at the opponent on each attack when set; without it the hit lands at once.
-	/// </summary>
-	public SWBullet bullet;
 	public SWUITextDamage textDamage;
 	public Effect dieEffect;
 	public float damage;
@@ -55,16 +51,7 @@ public class SWHero : SWAgent {
 	void OnAttack() {
 		if(opp.Count == 0 || !opp[0]) return;
 		SWAgent target = opp[0];
-		if(bullet) {
-			SWBullet instance = Instantiate(bullet, transform.position, Quaternion.identity) as SWBullet;
-			instance.isEnemy = isEnemy;
-			instance.damage = damage;
-			instance.knockPower = knockPower;
-			instance.target = target.transform.position;
-			instance.transform.parent = transform.parent;
-			instance.gameObject.SetActive(true);
-		}
-		else if(target is SWHero) {
+		if(target is SWHero) {
 			(target as SWHero).AttackMe(damage, knockPower);
 		}
 		else {

@@ -89,7 +89,7 @@ public class BattleTests {
 	}
 
 	/// <summary>
-	/// The battle scene: manager, stage camera, minimap, Ready-Go, tower bar, result panels with one
+	/// The battle scene: manager, stage camera, minimap, Ready-Go, tower bar, one result
 	/// "+100" row, the two bases at -8 and 8, the hero canvas (slot 0: a player hero, cooldown 1s)
 	/// and one enemy hero at enemyX.
 	/// </summary>
@@ -116,9 +116,7 @@ public class BattleTests {
 		Add<MeshFilter>(bar);
 		Add<MeshRenderer>(bar);
 		gm.towerBar = bar.AddComponent<LoadingBar>();
-		gm.winPanel = Obj("Win", root.transform, false);
-		gm.losePanel = Obj("Lose", root.transform, false);
-		stat = Scene.Add<SWUIStat>("Row", gm.winPanel.transform);
+		stat = Scene.Add<SWUIStat>("Row", root.transform);
 		stat.iconStat = Scene.Add<SpriteRenderer>("Icon", stat.transform);
 		stat.kotakBiru = Scene.Add<SpriteRenderer>("Box", stat.transform);
 		stat.killCount = Text(stat.transform);
@@ -325,7 +323,6 @@ public class BattleTests {
 		Run();
 		enemy.AttackMe(100f);
 		Assert.Equal(SWGameManager.GameState.GameOver, gm.gameState);
-		Assert.True(gm.winPanel.activeSelf);
 		Assert.Equal(1, GameData.SilverKey);
 		Assert.True(GameData.IsNewSilverKey);
 		Assert.Equal(1, Achievement.Instance.ClearedStageCounter);
@@ -342,8 +339,7 @@ public class BattleTests {
 		Assert.Equal(0.7f, gm.towerBar.currentValue, 3);
 		player.AttackMe(70f);
 		Assert.Equal(0f, gm.towerBar.currentValue, 3);
-		Assert.True(gm.losePanel.activeSelf);
-		Assert.False(gm.winPanel.activeSelf);
+		Assert.Equal(SWGameManager.GameState.GameOver, gm.gameState);
 		Assert.Equal(0, GameData.SilverKey);
 		Assert.True(GameData.IsTutorial);
 	}
