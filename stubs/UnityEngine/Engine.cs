@@ -128,7 +128,7 @@ namespace UnityEngine {
 			bool mb = c is MonoBehaviour;
 			if (!go.activeInHierarchy) {
 				if (c.isOn) { c.isOn = false; if (mb) Send(c, "OnDisable", null, false); }
-				if (mb) StopCoroutines((MonoBehaviour)c, null);
+				if (mb) StopCoroutines((MonoBehaviour)c);
 				return;
 			}
 			if (!c.awoken) {
@@ -198,9 +198,9 @@ namespace UnityEngine {
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine) {
+		internal static void StopCoroutines(MonoBehaviour owner) {
 			foreach (Coroutine co in coroutines) {
-				if (ReferenceEquals(co.owner, owner) && (routine == null || co.stack.Contains(routine))) co.done = true;
+				if (ReferenceEquals(co.owner, owner)) co.done = true;
 			}
 		}
 
@@ -273,7 +273,7 @@ namespace UnityEngine {
 			if (go != null) Collect(go, gos, comps); else comps.Add(comp);
 			foreach (Component c in comps) {
 				if (c.isOn && !c.destroyed) { c.isOn = false; if (c is MonoBehaviour) Send(c, "OnDisable", null, false); }
-				if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c, null);
+				if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c);
 			}
 			foreach (Component c in comps) if (c.awoken && !c.destroyed && c is MonoBehaviour) Send(c, "OnDestroy", null, false);
 			foreach (Component c in comps) { c.destroyed = true; c.gameObject.components.Remove(c); }

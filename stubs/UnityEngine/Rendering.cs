@@ -55,22 +55,13 @@ namespace UnityEngine {
 		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
 		public Color[] colors = new Color[0];
-		public Bounds bounds;
 		public void Clear(bool keepVertexLayout) {
 			vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors = new Color[0];
 		}
 		public void Optimize() { }
 		public void MarkDynamic() { }
 		public void RecalculateNormals() { }
-		public void RecalculateBounds() {
-			if (vertices.Length == 0) { bounds = new Bounds(); return; }
-			Vector3 lo = vertices[0], hi = vertices[0];
-			foreach (Vector3 v in vertices) {
-				lo = new Vector3(Mathf.Min(lo.x, v.x), Mathf.Min(lo.y, v.y), Mathf.Min(lo.z, v.z));
-				hi = new Vector3(Mathf.Max(hi.x, v.x), Mathf.Max(hi.y, v.y), Mathf.Max(hi.z, v.z));
-			}
-			bounds = new Bounds((lo + hi) * 0.5f, hi - lo);
-		}
+		public void RecalculateBounds() { }
 	}
 
 	public class Material : Object {
