@@ -47,7 +47,10 @@ public class DHBoxMissions : MonoBehaviour
 			if (this.isDone) {
 				this.transLocked.gameObject.SetActive(!this.isDone);
 				this.transUnLocked.gameObject.SetActive(this.isDone);
-				if (this.collider.OverlapPoint(this.worldpos)) {
+				// The popup holds the shop until it closes; while it shows, no box opens it again.
+				if (this.collider.OverlapPoint(this.worldpos) && !this.achievementunlocked.gameObject.activeInHierarchy) {
+					this.achievementunlocked.shopinfo.enabled = false;
+					this.achievementunlocked.slotheroes.enabled = false;
 					this.achievementunlocked.BoxMission = this;
 					this.achievementunlocked.transform.parent.parent.gameObject.SetActive(true);
 				}

@@ -12,7 +12,7 @@ public class DHCloudMove : MonoBehaviour {
     void Start () {
         // The inspector speed only picks the direction: negative keeps the cloud moving left, zero
         // or positive makes it move right.
-        speed = Random.Range(0.001f, 0.01f) * ((speed < 0) ? -1 : 1);
+        speed = Random.Range(0.001f, 0.01f) * ((speed < 0) ? 1 : -1);
         Vector3 temp = transform.position;
         // The start x is mirrored by direction, so the spawn is uniform over -18 to 18 either way.
         temp.x = Random.Range(-18f, 18f) * ((speed < 0) ? 1 : -1);

@@ -11,6 +11,7 @@ public class DHPickHeroesBox : MonoBehaviour {
 	public DHPickHeroesSelected[] selectedList;
 
 	private int curIndex = -1;
+	private Vector3 pressPos;
 	private Vector3 worldPos;
 	private Vector3 buttonZoom = new Vector3 (1.1f, 1.1f, 1.1f);
 	private Vector3 buttonOri = new Vector3 (1f, 1f, 1f);
@@ -51,13 +52,14 @@ public class DHPickHeroesBox : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Acts on release over the box pressed, so a drag that scrolls the list away picks nothing.
+	/// Acts on a tap only: a release over the box pressed, with the list not scrolled since the
+	/// press, so a drag that scrolls the list picks nothing.
 	/// </summary>
 	void Update () {
 		if (Input.GetMouseButtonUp(0)) {
 			if (curIndex != -1) {
 				heroList[curIndex].localScale = buttonOri;
-				if (HeroOnPoint() == curIndex && GameData.HeroUnlocked[curIndex]) {
+				if (HeroOnPoint() == curIndex && heroList[curIndex].position == pressPos && GameData.HeroUnlocked[curIndex]) {
 					MusicManager.Instance.PlaySoundButton();
 					PickHero(curIndex);
 				}
@@ -66,6 +68,7 @@ public class DHPickHeroesBox : MonoBehaviour {
 		} else if (Input.GetMouseButtonDown(0)) {
 			curIndex = HeroOnPoint();
 			if (curIndex != -1) {
+				pressPos = heroList[curIndex].position;
 				heroList[curIndex].localScale = buttonZoom;
 			}
 		}

@@ -28,8 +28,11 @@ public class DHPionHeroes : MonoBehaviour {
 		MoveTo(GameData.SelectedStage - 1);
 	}
 
+	/// <summary>
+	/// Stands on the last stage at most, where SilverKey counts every stage cleared.
+	/// </summary>
 	void MoveTo (int index) {
-		Target = index;
+		Target = index < stages.Length ? index : stages.Length - 1;
 		transform.position = stages[Target].transform.position;
 	}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Asks the player to rate the game; shown by DHShopInfo. Yes opens the store page and the prompt
-/// is not asked again; no just closes. The shop info is held while it is open.
+/// is not asked again; no just closes. The shop info and the hero page are held while it is open.
 /// </summary>
 public class DHRatingConfirm : MonoBehaviour
 {
@@ -13,11 +13,13 @@ public class DHRatingConfirm : MonoBehaviour
 	public Transform nobutton;
 	public Animator animator;
 	public DHShopInfo shopinfo;
+	public DHSlotHeroes slotheroes;
 
 	private Vector3 worldpos;
 
 	private void OnEnable() {
 		shopinfo.enabled = false;
+		slotheroes.enabled = false;
 	}
 
 	private void buttonHoverEffect(Transform button) {
@@ -33,6 +35,7 @@ public class DHRatingConfirm : MonoBehaviour
 		MusicManager.Instance.PlaySoundButton();
 		animator.SetTrigger("close");
 		shopinfo.enabled = true;
+		slotheroes.enabled = true;
 	}
 
 	private void Update () {

@@ -17,6 +17,7 @@ public class DHUpgradeConfirm : MonoBehaviour
 	public DHBoxHeroes boxheroes;
 	public DHHeroesUpgraded heroesupgraded;
 	public DHNotEnoughCoin notenoughcoin;
+	public DHUpgradeEffect upgradeeffect;
 
 	private Vector3 worldpos;
 
@@ -59,6 +60,9 @@ public class DHUpgradeConfirm : MonoBehaviour
 					GameData.HeroLevel[this.boxheroes.index]++;
 					this.boxheroes.InitData();
 					shopinfo.setCoin();
+					GameObject effect = Instantiate(this.upgradeeffect.gameObject, this.boxheroes.transform.position, Quaternion.identity) as GameObject;
+					effect.transform.parent = this.boxheroes.transform;
+					effect.SetActive(true);
 					this.heroesupgraded.setData(this);
 					this.heroesupgraded.transform.parent.parent.gameObject.SetActive(true);
 				}

@@ -5,9 +5,13 @@ using UnityEngine;
 /// </summary>
 public static class RendererExtensions {
 
+	/// <summary>
+	/// False for a renderer not shown: disabled, or its object inactive.
+	/// </summary>
 	public static bool IsOnPoint(this Renderer renderer, Vector3 point) {
 		Bounds b = renderer.bounds;
-		return point.x >= b.center.x - b.extents.x && point.x <= b.center.x + b.extents.x
+		return renderer.enabled && renderer.gameObject.activeInHierarchy
+			&& point.x >= b.center.x - b.extents.x && point.x <= b.center.x + b.extents.x
 			&& point.y >= b.center.y - b.extents.y && point.y <= b.center.y + b.extents.y;
 	}
 

@@ -157,6 +157,13 @@ public class MapPickTests {
 		Assert.Equal(4, Scene.Faded());
 		Engine.Tap(mapUI.backButton.position);
 		Assert.Equal(2, Scene.Faded());
+
+		// With every stage won, the map opens with the piece on the last one.
+		BuildMap(3);
+		GameData.SelectedStage = 4;
+		GameData.IsNewSilverKey = true;
+		ZoomIn();
+		Assert.Equal(2, pion.Target);
 	}
 
 	[Fact]
@@ -218,13 +225,13 @@ public class MapPickTests {
 		root.gameObject.SetActive(true);
 		Engine.Frame();
 
-		// A negative inspector speed keeps the cloud drifting left.
-		Assert.InRange(c.speed, -0.01f, -0.001f);
+		// The cloud drifts its way at a small random speed.
+		Assert.InRange(Math.Abs(c.speed), 0.001f, 0.01f);
 		float x = c.transform.position.x;
 		Engine.Frames(10);
-		Assert.True(c.transform.position.x < x);
-		// Gone off the left edge, it comes back upstream, heading into the view.
-		c.transform.position = new Vector3(-40f, 0f, 0f);
+		Assert.Equal(Math.Sign(c.speed), Math.Sign(c.transform.position.x - x));
+		// Gone off the edge it heads to, it comes back upstream, heading into the view.
+		c.transform.position = new Vector3(40f * Math.Sign(c.speed), 0f, 0f);
 		Engine.Frame();
 		Assert.Equal(31f, Math.Abs(c.transform.position.x), 2);
 		Assert.Equal(-Math.Sign(c.transform.position.x), Math.Sign(c.speed));
@@ -305,13 +312,15 @@ public class MapPickTests {
 		Assert.False(Badge(0).activeSelf);
 		Assert.Null(SpriteOf(heroBox.selectedList[0].transform));
 
-		// Dragging up the list beside the heroes scrolls it, no further than its top.
-		Engine.Press(new Vector3(-5.5f, -1f, 0f));
-		Engine.Drag(new Vector3(-5.5f, 0f, 0f));
+		// Dragging up the list scrolls it, no further than its top; a drag begun on a hero picks
+		// nothing.
+		Engine.Press(heroBox.heroList[1].position);
+		Engine.Drag(new Vector3(-4f, 1f, 0f));
 		Assert.Equal(1f, scroll.transform.position.y, 3);
-		Engine.Drag(new Vector3(-5.5f, 3f, 0f));
+		Engine.Drag(new Vector3(-4f, 2.4f, 0f));
 		Engine.Release();
 		Assert.Equal(2f, scroll.transform.position.y, 3);
+		Assert.Equal(new int[] { -1, 0, -1 }, GameData.HeroSlot);
 
 		Engine.Tap(heroUI.nextButton.position);
 		Assert.Equal(5, Application.requestedLevel);

@@ -21,7 +21,7 @@ public class ShopTests {
 	DHBoxItem9 tier9;
 	DHBoxItem10 tier10;
 	DHSlotMission missions;
-	DHBoxMissions mission;
+	DHBoxMissions mission, mission1;
 	DHSlotCoins coins;
 	DHFreeCoinBox freeCoin;
 	DHBoxCoins coinPack;
@@ -87,13 +87,14 @@ public class ShopTests {
 			h.upgradeButton = Scene.Button("upgrade", -4f + 4f * i, -1.5f, h.transform);
 		}
 		heroes.boxheroes = hero; heroes.shopinfo = info;
-		unlocked.slotheroes = heroes; achieved.slotheroes = heroes;
+		unlocked.slotheroes = heroes; achieved.slotheroes = heroes; rating.slotheroes = heroes;
 		unlock = Popup<DHUnlockConfirm>("UnlockConfirm", Yes, No);
 		unlock.yesbutton = yesB; unlock.nobutton = noB; unlock.textprice = TextOf("uPrice");
 		unlock.slotheroes = heroes; unlock.heroesunlocked = unlocked; unlock.notenoughdiamond = noDiamond;
 		upgrade = Popup<DHUpgradeConfirm>("UpgradeConfirm", Yes, No);
 		upgrade.yesbutton = yesB; upgrade.nobutton = noB; upgrade.textprice = TextOf("gPrice");
 		upgrade.slotheroes = heroes; upgrade.heroesupgraded = upgraded; upgrade.notenoughcoin = noCoin;
+		upgrade.upgradeeffect = Engine.Asset(Child("UpgradeEffect", root)).AddComponent<DHUpgradeEffect>();
 		heroes.unlockconfirm = unlock; heroes.upgradeconfirm = upgrade;
 
 		// Item page: ten boxes 3.75 apart from x -7.5; 8 and 9 are the two tiers.
@@ -117,14 +118,10 @@ public class ShopTests {
 		buy.slotitems = items; buy.notenoughdiamond = noDiamond;
 		items.buyitemconfirm = buy;
 
-		// Mission page: mission 0 (buy item 0) at (-4, 0).
+		// Mission page: missions 0 and 1 (buy item 0, 1) at (-4, 0) and (0, 0).
 		missions = Page<DHSlotMission>("Missions", 0f, false);
 		info.slotMission = missions.transform;
-		mission = Scene.Button("Mission 0", -4f, 0f, missions.transform).gameObject.AddComponent<DHBoxMissions>();
-		mission.nama = "Buy item"; mission.previewicon = new Sprite(1f, 1f); mission.achievementunlocked = achieved;
-		mission.transLocked = Child("locked", mission.transform).transform; mission.transUnLocked = Child("unlocked", mission.transform).transform;
-		mission.transReward = Text("reward", mission.transform);
-		missions.boxmissions = new[] { mission };
+		missions.boxmissions = new[] { mission = Mission(0), mission1 = Mission(1) };
 
 		// Coin and diamond pages: a free box at x -6, pack 0 at x -2; swipes switch between them.
 		coins = Page<DHSlotCoins>("Coins", 0f, false);
@@ -224,6 +221,14 @@ public class ShopTests {
 		return go.AddComponent<T>();
 	}
 
+	DHBoxMissions Mission(int index) {
+		DHBoxMissions box = Scene.Button("Mission " + index, -4f + 4f * index, 0f, missions.transform).gameObject.AddComponent<DHBoxMissions>();
+		box.index = index; box.nama = "Buy item " + index; box.previewicon = new Sprite(1f, 1f); box.achievementunlocked = achieved;
+		box.transLocked = Child("locked", box.transform).transform; box.transUnLocked = Child("unlocked", box.transform).transform;
+		box.transReward = Text("reward", box.transform);
+		return box;
+	}
+
 	DHBoxCoins CoinBox(string name, int index, float x) {
 		DHBoxCoins box = Child(name, coins.transform).AddComponent<DHBoxCoins>();
 		box.index = index;
@@ -310,13 +315,16 @@ public class ShopTests {
 		GameData.main.PlayCounter = plays;
 		Engine.Frame();
 		Assert.Equal(asked, On(rating));
-		Assert.Equal(!asked, info.enabled);
+		Assert.Equal(!asked, info.enabled || heroes.enabled);
 		if (asked) {
+			// The hero page under the prompt takes no tap.
+			Tap(hero[1].unlockButton.position);
+			Assert.False(On(unlock));
 			Tap(Yes);
 			Assert.True(GameData.main.IsBeenRate);
 			Assert.NotNull(Application.openedURL);
 			Assert.Contains("close", rating.animator.triggers);
-			Assert.True(info.enabled);
+			Assert.True(info.enabled && heroes.enabled);
 		}
 	}
 
@@ -381,6 +389,13 @@ public class ShopTests {
 		Assert.Equal("Level 2", upgraded.level.Text);
 		Assert.Equal("Level 2", hero[0].transLevel.Text);
 		Assert.Equal("300", Shown(info.transCoin));
+		// The effect shows at the hero's box until its clip's end removes it.
+		Transform effect = hero[0].transform.GetChild(hero[0].transform.childCount - 1);
+		Assert.True(effect.GetComponent<DHUpgradeEffect>().isActiveAndEnabled);
+		Assert.Equal(hero[0].transform.position, effect.position);
+		effect.SendMessage("DestroyMe");
+		Engine.Frame();
+		Assert.True(effect == null);
 		upgraded.gameObject.SendMessage("disableMe");
 		Assert.False(Top(upgraded).activeSelf);
 		Assert.True(info.enabled && heroes.enabled);
@@ -424,6 +439,9 @@ public class ShopTests {
 
 		Swipe(0f, -20f);
 		Assert.Equal(-18.75f, items.transform.position.x, 3);
+		// Tier 10's buy button stays hidden until tier 9 is bought, and takes no tap.
+		Tap(item[9].buyButton.position);
+		Assert.False(On(buy));
 		BuyItem(8);
 		Assert.Equal(145, GameData.Diamond);
 		Assert.True(On(tier9.purchasedbutton));
@@ -437,21 +455,31 @@ public class ShopTests {
 	[Fact]
 	public void CompletedMissionRewardIsClaimedOnce() {
 		Achievement.Instance.SetItemStatus(0, Achievement.STATUS_COMPLETED);
+		Achievement.Instance.SetItemStatus(1, Achievement.STATUS_COMPLETED);
 		Engine.Frame();
 		Tap(TabMission);
 		Assert.True(On(mission.transUnLocked));
 		Assert.Equal("2", Shown(mission.transReward));
 		Tap(mission.transform.position);
 		Assert.True(Top(achieved).activeSelf);
-		Assert.Equal("Buy item", achieved.namacontainer.Text);
+		Assert.False(info.enabled || heroes.enabled);
+		// Another completed mission tapped under the popup leaves it on the first.
+		Tap(mission1.transform.position);
+		Assert.Equal("Buy item 0", achieved.namacontainer.Text);
 		Assert.Equal(2, GameData.Diamond);
 		Assert.Equal(Achievement.STATUS_REWARDED, Achievement.Instance.GetStatus(0));
 		achieved.gameObject.SendMessage("disableMe");
 		Assert.False(Top(achieved).activeSelf);
+		Assert.True(info.enabled && heroes.enabled);
 		Assert.True(On(mission.transLocked));
 		Tap(mission.transform.position);
 		Assert.False(Top(achieved).activeSelf);
-		Assert.Equal(2, GameData.Diamond);
+		Tap(mission1.transform.position);
+		Assert.Equal("Buy item 1", achieved.namacontainer.Text);
+		achieved.gameObject.SendMessage("disableMe");
+		Tap(mission.transform.position);
+		Tap(mission1.transform.position);
+		Assert.Equal(4, GameData.Diamond);
 	}
 
 	[Fact]
