@@ -20,9 +20,17 @@ public class SWGameManager : MonoBehaviour {
 	public SWUIReadyGo readyGo;
 	public SWUIPause pause;
 	public LoadingBar towerBar;
+	/// <summary>
+	/// The result rows, hidden until the round ends.
+	/// </summary>
 	public SWUIStat[] stats;
+	/// <summary>
+	/// The enemy heroes that died this round.
+	/// </summary>
+	public int kills;
 
 	private GameState sebelumPause;
+	private float battleTime;
 
 	/// <summary>
 	/// Puts the towers and heroes already in the scene on the minimap, counts a play and starts the
@@ -48,6 +56,8 @@ public class SWGameManager : MonoBehaviour {
 		// The Ready-Go clip hides its object at its end; the battle runs from then on.
 		if(gameState == GameState.GetRady && !readyGo.gameObject.activeSelf)
 			gameState = GameState.Battle;
+		if(gameState == GameState.Battle)
+			battleTime += Time.deltaTime;
 	}
 
 	/// <summary>
@@ -58,7 +68,8 @@ public class SWGameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Ends the round once, won when the enemy tower fell.
+	/// Ends the round once, won when the enemy tower fell: the result rows show the kills, the
+	/// battle's length and the coins earned, which are paid.
 	/// </summary>
 	public void MenujuKehancuran(bool won) {
 		if(gameState == GameState.GameOver) return;
@@ -71,8 +82,17 @@ public class SWGameManager : MonoBehaviour {
 			Achievement.Instance.ClearedStageCounter++;
 			GameData.IsTutorial = false;
 		}
+		int coins = 0;
 		for(int i = 0 ; i < stats.Length ; i++)
+			if(stats[i].isHero)
+				coins += stats[i].priceOnly ? stats[i].price : kills * stats[i].price;
+		GameData.Coin += coins;
+		for(int i = 0 ; i < stats.Length ; i++) {
+			// The rows read time in frames at 60 per second.
+			stats[i].value = stats[i].isHero && !stats[i].priceOnly ? kills : stats[i].isTime ? (int)(battleTime * 60f) : coins;
+			stats[i].gameObject.SetActive(true);
 			stats[i].BeginCount();
+		}
 	}
 
 	/// <summary>
@@ -92,5 +112,12 @@ public class SWGameManager : MonoBehaviour {
 		if(gameState != GameState.Pause) return;
 		gameState = sebelumPause;
 		pause.animasi.PlayQueued("HidePause");
+	}
+
+	/// <summary>
+	/// Called by the pause panel's give-up button and the result's continue button.
+	/// </summary>
+	void BackToMap() {
+		Camera.main.GetComponent<TransitionHandler>().FadeIn(TransitionHandler.GameState.GS_SHOP_MISSION);
 	}
 }

@@ -7,6 +7,10 @@ using UnityEngine;
 public class SWHero : SWAgent {
 	public SWGameManager gameManager;
 	public SWHeroBehaviour behaviour;
+	/// <summary>
+	/// Fired at the opponent on each attack when set; without it the hit lands at once.
+	/// </summary>
+	public SWBullet bullet;
 	public SWUITextDamage textDamage;
 	public Effect dieEffect;
 	public float damage;
@@ -46,12 +50,21 @@ public class SWHero : SWAgent {
 	}
 
 	/// <summary>
-	/// Called through the attack clip's event: hits the first opponent in range.
+	/// Called through the attack clip's event: shoots or hits the first opponent in range.
 	/// </summary>
 	void OnAttack() {
 		if(opp.Count == 0 || !opp[0]) return;
 		SWAgent target = opp[0];
-		if(target is SWHero) {
+		if(bullet) {
+			SWBullet instance = Instantiate(bullet, transform.position, Quaternion.identity) as SWBullet;
+			instance.isEnemy = isEnemy;
+			instance.damage = damage;
+			instance.knockPower = knockPower;
+			instance.target = target.transform.position;
+			instance.transform.parent = transform.parent;
+			instance.gameObject.SetActive(true);
+		}
+		else if(target is SWHero) {
 			(target as SWHero).AttackMe(damage, knockPower);
 		}
 		else {
@@ -74,6 +87,7 @@ public class SWHero : SWAgent {
 		}
 		if(curHealth <= 0) {
 			mati = true;
+			if(isEnemy)gameManager.kills++;
 			if(dieEffect) {
 				GameObject instance = Instantiate(dieEffect.gameObject, transform.position, Quaternion.identity) as GameObject;
 				instance.SetActive(true);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Places the battle camera at cameraX, kept within plus or minus minmaxCameraX; a swipe in battle
-/// moves it.
+/// or the minimap scrollbar moves it, and the scrollbar follows it.
 /// </summary>
 public class SWStageBackground : MonoBehaviour {
 	public SWGameManager gameManager;
@@ -39,5 +39,14 @@ public class SWStageBackground : MonoBehaviour {
 		cameraX = Mathf.Max(-minmaxCameraX, Mathf.Min(cameraX, minmaxCameraX));
 		Vector3 pos = battleCamera.transform.position;
 		battleCamera.transform.position = new Vector3(cameraX, pos.y, pos.z);
+		// The same mapping as SWUIReadyGo's: scrollbar 0 to 1 is -minmaxCameraX to minmaxCameraX.
+		gameManager.readyGo.scrolle.value = (cameraX / minmaxCameraX + 1f) / 2f;
+	}
+
+	/// <summary>
+	/// Called by the minimap scrollbar's value change.
+	/// </summary>
+	public void ScrollTo(float value) {
+		cameraX = (value * 2f - 1f) * minmaxCameraX;
 	}
 }

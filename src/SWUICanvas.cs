@@ -2,14 +2,18 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The battle's hero slots: each summons its hero at the player's base, then waits its cooldown,
-/// which counts down only in battle.
+/// The battle's hero slots: each summons the hero picked into it at the player's base, then waits
+/// its cooldown, which counts down only in battle; its button is interactable while it can summon.
 /// </summary>
 public class SWUICanvas : MonoBehaviour {
 	public SWGameManager gameManager;
 	public SWUIMiniMap miniMap;
 	public SWTower playerTower;
 	public HeroSlot[] heroSlot;
+	/// <summary>
+	/// The hero prefabs by hero index, as GameData.HeroSlot names them.
+	/// </summary>
+	public SWHero[] heroes;
 
 	[System.Serializable]
 	public class HeroSlot {
@@ -22,12 +26,16 @@ public class SWUICanvas : MonoBehaviour {
 
 	void Start () {
 		if(!gameManager)gameManager = GetComponentInParent<SWGameManager>();
+		for(int i = 0 ; i < heroSlot.Length ; i++)
+			heroSlot[i].hero = GameData.HeroSlot[i] == -1 ? null : heroes[GameData.HeroSlot[i]];
 	}
 
 	void FixedUpdate () {
 		if(gameManager.gameState == SWGameManager.GameState.Battle) {
-			for(int i = 0 ; i < heroSlot.Length ; i++)
+			for(int i = 0 ; i < heroSlot.Length ; i++) {
 				heroSlot[i].curCooldown = Mathf.MoveTowards(heroSlot[i].curCooldown, 0f, Time.deltaTime);
+				heroSlot[i].heroButton.interactable = heroSlot[i].hero && heroSlot[i].curCooldown <= 0;
+			}
 		}
 	}
 

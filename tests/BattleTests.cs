@@ -10,7 +10,7 @@ public class BattleTests {
 	SWUIMiniMap mini;
 	SWUIReadyGo ready;
 	SWTower player, enemy;
-	SWUIStat stat;
+	SWUIStat[] rows;
 	SWUICanvas canvas;
 
 	static GameObject Obj(string name, Transform parent, bool active = true) {
@@ -64,10 +64,10 @@ public class BattleTests {
 	}
 
 	/// <summary>
-	/// A hero with its body, animated child and a 2-unit range; built inactive, so the caller wires
-	/// it and then shows it or keeps it as a prefab.
+	/// A hero with its body, animated child and range (2 units unless given); built inactive, so the
+	/// caller wires it and then shows it or keeps it as a prefab.
 	/// </summary>
-	static SWHero Hero(string name, float x, bool isEnemy, Transform parent) {
+	static SWHero Hero(string name, float x, bool isEnemy, Transform parent, float range = 2f) {
 		GameObject go = Obj(name, parent, false);
 		go.transform.position = new Vector3(x, 0f, 0f);
 		Box(go, 0.5f);
@@ -75,7 +75,7 @@ public class BattleTests {
 		Add<Animator>(body);
 		SWHero h = go.AddComponent<SWHero>();
 		h.behaviour = body.AddComponent<SWHeroBehaviour>();
-		h.triggerArea = Area(go.transform, 2f);
+		h.triggerArea = Area(go.transform, range);
 		h.isEnemy = isEnemy;
 		h.maxHealth = 50f;
 		h.damage = 10f;
@@ -89,9 +89,9 @@ public class BattleTests {
 	}
 
 	/// <summary>
-	/// The battle scene: manager, stage camera, minimap, Ready-Go, tower bar, one result
-	/// "+100" row, the two bases at -8 and 8, the hero canvas (slot 0: a player hero, cooldown 1s)
-	/// and one enemy hero at enemyX.
+	/// The battle scene: manager, stage camera, minimap, Ready-Go, tower bar, the hidden result rows
+	/// (hero at 30, price-only 50, time, coins), the two bases at -8 and 8, the hero canvas (slot 0:
+	/// hero 1 picked, cooldown 1s) and one enemy hero at enemyX.
 	/// </summary>
 	void Build(float enemyX = 4f) {
 		Scene.New();
@@ -116,23 +116,27 @@ public class BattleTests {
 		Add<MeshFilter>(bar);
 		Add<MeshRenderer>(bar);
 		gm.towerBar = bar.AddComponent<LoadingBar>();
-		stat = Scene.Add<SWUIStat>("Row", root.transform);
-		stat.iconStat = Scene.Add<SpriteRenderer>("Icon", stat.transform);
-		stat.kotakBiru = Scene.Add<SpriteRenderer>("Box", stat.transform);
-		stat.killCount = Text(stat.transform);
-		stat.killPrice = Text(stat.transform);
-		stat.otherText1 = Text(stat.transform);
-		stat.otherText2 = Text(stat.transform);
-		stat.value = 100;
-		stat.timeCounting = 0.2f;
-		gm.stats = new[] { stat };
+		rows = gm.stats = new SWUIStat[4];
+		for (int i = 0; i < 4; i++) {
+			SWUIStat stat = rows[i] = Obj("Row", root.transform, false).AddComponent<SWUIStat>();
+			stat.iconStat = Scene.Add<SpriteRenderer>("Icon", stat.transform);
+			stat.kotakBiru = Scene.Add<SpriteRenderer>("Box", stat.transform);
+			stat.killCount = Text(stat.transform);
+			stat.killPrice = Text(stat.transform);
+			stat.otherText1 = Text(stat.transform);
+			stat.otherText2 = Text(stat.transform);
+			stat.price = i == 0 ? 30 : 50;
+			stat.timeCounting = 0.2f;
+		}
+		rows[0].isHero = rows[1].isHero = rows[1].priceOnly = rows[2].isTime = true;
 		player = Tower("PlayerBase", -8f, false);
 		enemy = Tower("EnemyBase", 8f, true);
 		canvas = Scene.Add<SWUICanvas>("Canvas", root.transform);
 		canvas.miniMap = mini;
 		canvas.playerTower = player;
-		SWHero prefab = Hero("Ghost", 0f, false, null);
-		canvas.heroSlot = new[] { new SWUICanvas.HeroSlot { hero = Prefab<SWHero>(prefab.gameObject), cooldown = 1f,
+		canvas.heroes = new[] { null, Prefab<SWHero>(Hero("Ghost", 0f, false, null).gameObject) };
+		GameData.HeroSlot[0] = 1;
+		canvas.heroSlot = new[] { new SWUICanvas.HeroSlot { cooldown = 1f,
 			heroButton = Scene.Add<Selectable>("Button0"), heroBack = Scene.Add<SpriteRenderer>("Back0") } };
 		SWHero zombie = Hero("Zombie", enemyX, true, root.transform);
 		GameObject fx = Obj("Smoke", null, false);
@@ -223,6 +227,11 @@ public class BattleTests {
 		Engine.Drag(new Vector3(7f, 0f, 0f));
 		Engine.Release();
 		Assert.Equal(3f, Camera.main.transform.position.x, 2);
+		Assert.Equal(0.65f, ready.scrolle.value, 2);
+		// The minimap scrollbar's value change moves the camera.
+		gm.stageBackground.ScrollTo(0.25f);
+		Engine.Frame();
+		Assert.Equal(-5f, Camera.main.transform.position.x, 3);
 	}
 
 	[Fact]
@@ -272,12 +281,15 @@ public class BattleTests {
 			pohon.bentuk[i].spriteRenderere = new[] { Add<SpriteRenderer>(look[i]) };
 		}
 		tree.SetActive(true);
+		SWHero archer = Archer(4f, false);
 		Run();
 
-		Assert.Equal(40f, Shoot(7.5f).curHealth);
+		SWHero zombie = Find("Zombie");
+		Shoot(archer);
+		Assert.Equal(40f, zombie.curHealth);
 		Assert.Equal(100f, enemy.curHealth);
-		Find("Zombie").gameObject.SetActive(false);
-		Shoot(7.5f);
+		zombie.gameObject.SetActive(false);
+		Shoot(archer);
 		Assert.Equal(90f, enemy.curHealth);
 		for (int i = 0; i < 5; i++) {
 			enemy.AttackMe(10f);
@@ -288,39 +300,54 @@ public class BattleTests {
 	}
 
 	/// <summary>
-	/// A player bullet of 10 damage flies from x 4 to targetX; returns the enemy hero.
+	/// A hero with a bullet whose range reaches the other side's base from 4 units off.
 	/// </summary>
-	SWHero Shoot(float targetX) {
-		SWHero zombie = Find("Zombie");
-		GameObject go = Obj("Bullet", gm.transform, false);
-		go.transform.position = new Vector3(4f, 0f, 0f);
+	SWHero Archer(float x, bool isEnemy) {
+		SWHero archer = Hero("Archer", x, isEnemy, gm.transform, 8f);
+		GameObject go = Obj("Bullet", null, false);
 		Box(go, 0.2f).isTrigger = true;
-		SWBullet b = go.AddComponent<SWBullet>();
-		b.triggerArea = Area(go.transform, 1f);
-		b.damage = 10f;
-		b.moveSpeed = 50f;
-		b.target = new Vector3(targetX, 0f, 0f);
-		go.SetActive(true);
+		archer.bullet = go.AddComponent<SWBullet>();
+		archer.bullet.triggerArea = Area(go.transform, 1f);
+		archer.bullet.moveSpeed = 50f;
+		Prefab<SWBullet>(go);
+		archer.gameObject.SetActive(true);
+		return archer;
+	}
+
+	/// <summary>
+	/// The archer's attack clip fires its bullet, which flies until it hits.
+	/// </summary>
+	void Shoot(SWHero archer) {
+		Engine.Frame();
+		archer.behaviour.FireAttackEvent();
+		Assert.Single(All<SWBullet>(gm.transform));
 		Engine.Frames(15);
-		Assert.True(b == null);
-		return zombie;
+		Assert.Empty(All<SWBullet>(gm.transform));
 	}
 
 	[Fact]
 	public void BulletPassesOwnSideAgents() {
-		Build(20f);
+		Build(-6f);
 		Run();
-		SWHero ghost = Hero("Ghost", 5f, false, gm.transform);
-		ghost.gameObject.SetActive(true);
-		Shoot(6f);
-		Assert.Equal(50f, ghost.curHealth);
-		Assert.Equal(100f, enemy.curHealth);
+		Shoot(Archer(-4f, true));
+		Assert.Equal(50f, Find("Zombie").curHealth);
+		Assert.Equal(90f, player.curHealth);
 	}
 
 	[Fact]
 	public void FallingTowerEndsTheRoundWonOrLost() {
 		Build();
+		Hero("Zombie", 5f, true, gm.transform).gameObject.SetActive(true);
 		Run();
+		// A ghost kills both zombies in a battle of over 4 seconds.
+		canvas.Summon(0);
+		for (int k = 0; k < 2; k++) {
+			Engine.Frames(120);
+			for (int i = 0; i < 5; i++) {
+				Find("Ghost").behaviour.FireAttackEvent();
+			}
+		}
+		Assert.False(rows[0].gameObject.activeSelf);
 		enemy.AttackMe(100f);
 		Assert.Equal(SWGameManager.GameState.GameOver, gm.gameState);
 		Assert.Equal(1, GameData.SilverKey);
@@ -329,9 +356,14 @@ public class BattleTests {
 		Assert.False(GameData.IsTutorial);
 		Engine.Frames(3);
 		Assert.True(enemy == null);
-		Assert.NotEqual("+100", stat.otherText1.Text);
+		Assert.NotEqual("+110", rows[3].otherText1.Text);
 		Engine.Frames(10);
-		Assert.Equal("+100", stat.otherText1.Text);
+		Assert.Equal("+110", rows[3].otherText1.Text);
+		Assert.Equal(110, GameData.Coin);
+		Assert.Equal("2", rows[0].killCount.Text);
+		Assert.Equal("60", rows[0].killPrice.Text);
+		Assert.Equal("50", rows[1].killPrice.Text);
+		Assert.Equal("00:04", rows[2].otherText1.Text);
 
 		Build();
 		Run();
@@ -364,10 +396,12 @@ public class BattleTests {
 		canvas.Summon(0);
 		Engine.Frames(25);
 		Assert.Equal(0.5f, canvas.heroSlot[0].curCooldown, 2);
+		Assert.False(canvas.heroSlot[0].heroButton.interactable);
 		canvas.Summon(0);
 		Engine.Frame();
 		Assert.Equal(2, All<SWHero>(gm.transform).Count);
 		Engine.Frames(25);
+		Assert.True(canvas.heroSlot[0].heroButton.interactable);
 		canvas.Summon(0);
 		Engine.Frame();
 		Assert.Equal(3, All<SWHero>(gm.transform).Count);
@@ -420,9 +454,10 @@ public class BattleTests {
 		Assert.Equal(100f, enemy.curHealth);
 	}
 
-	[Fact]
-	public void PausePanelTogglesMusicAndEffectsAndGreysGiveUpInTutorial() {
-		Build(20f);
+	/// <summary>
+	/// The hidden pause panel: music, effects and give-up buttons at x -2, 0 and 2.
+	/// </summary>
+	SWUIPause PausePanel() {
 		GameObject go = Obj("Pause", gm.transform, false);
 		SWUIPause pause = go.AddComponent<SWUIPause>();
 		pause.animasi = Add<Animation>(go);
@@ -437,8 +472,16 @@ public class BattleTests {
 		pause.sfxsr = Scene.Add<SpriteRenderer>("SfxOff", sfx);
 		pause.uit.buttons = new[] {
 			new SWUITemplate.ButtonParam { collider2D = bgm.GetComponent<Collider2D>(), targetGameObject = go, methodCall = "BGM" },
-			new SWUITemplate.ButtonParam { collider2D = sfx.GetComponent<Collider2D>(), targetGameObject = go, methodCall = "SFX" } };
-		gm.pause = pause;
+			new SWUITemplate.ButtonParam { collider2D = sfx.GetComponent<Collider2D>(), targetGameObject = go, methodCall = "SFX" },
+			new SWUITemplate.ButtonParam { collider2D = pause.giveup.GetComponent<Collider2D>(), targetGameObject = gm.gameObject, methodCall = "BackToMap" } };
+		return gm.pause = pause;
+	}
+
+	[Fact]
+	public void PausePanelTogglesMusicAndEffectsAndGreysGiveUpInTutorial() {
+		Build(20f);
+		SWUIPause pause = PausePanel();
+		Vector3 bgm = new Vector3(-2f, 0f, 0f);
 		Run();
 
 		gm.SendMessage("Pause");
@@ -448,18 +491,28 @@ public class BattleTests {
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f), pause.giveup.GetComponent<SpriteRenderer>().color);
 		Assert.False(pause.giveup.GetComponent<Collider2D>().enabled);
 		Assert.False(pause.bgmsr.gameObject.activeSelf);
-		go.SendMessage("BisaDipencet");
-		Engine.Tap(bgm.position);
+		pause.SendMessage("BisaDipencet");
+		Engine.Tap(bgm);
 		Assert.False(GameData.IsSoundMusicActive);
 		Assert.True(pause.bgmsr.gameObject.activeSelf);
-		Engine.Tap(sfx.position);
+		Engine.Tap(Vector3.zero);
 		Assert.False(GameData.IsSoundEffectActive);
 		Assert.True(pause.sfxsr.gameObject.activeSelf);
-		Engine.Tap(bgm.position);
+		Engine.Tap(bgm);
 		Assert.True(GameData.IsSoundMusicActive);
 
 		gm.SendMessage("Resume");
 		Assert.Equal(SWGameManager.GameState.Battle, gm.gameState);
+
+		// Out of the tutorial, give-up fades to the map.
+		Build(20f);
+		GameData.IsTutorial = false;
+		pause = PausePanel();
+		Run();
+		gm.SendMessage("Pause");
+		pause.SendMessage("BisaDipencet");
+		Engine.Tap(pause.giveup.transform.position);
+		Assert.Equal(3, Scene.Faded());
 	}
 
 	[Fact]
