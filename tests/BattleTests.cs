@@ -504,9 +504,10 @@ public class BattleTests {
 		gm.SendMessage("Resume");
 		Assert.Equal(SWGameManager.GameState.Battle, gm.gameState);
 
-		// Out of the tutorial, give-up fades to the map.
+		// Out of the tutorial, give-up fades from the battle scene to the map.
 		Build(20f);
 		GameData.IsTutorial = false;
+		Application.loadedLevel = 8;
 		pause = PausePanel();
 		Run();
 		gm.SendMessage("Pause");
