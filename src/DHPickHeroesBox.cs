@@ -52,14 +52,14 @@ public class DHPickHeroesBox : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Acts on a tap only: a release over the box pressed, with the list not scrolled since the
-	/// press, so a drag that scrolls the list picks nothing.
+	/// Acts on a tap only: a release over the box pressed, with the list scrolled since the press
+	/// by less than a finger's wobble, so a drag that scrolls the list picks nothing.
 	/// </summary>
 	void Update () {
 		if (Input.GetMouseButtonUp(0)) {
 			if (curIndex != -1) {
 				heroList[curIndex].localScale = buttonOri;
-				if (HeroOnPoint() == curIndex && heroList[curIndex].position == pressPos && GameData.HeroUnlocked[curIndex]) {
+				if (HeroOnPoint() == curIndex && Vector3.Distance(heroList[curIndex].position, pressPos) < 0.1f && GameData.HeroUnlocked[curIndex]) {
 					MusicManager.Instance.PlaySoundButton();
 					PickHero(curIndex);
 				}

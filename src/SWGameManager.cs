@@ -21,6 +21,10 @@ public class SWGameManager : MonoBehaviour {
 	public SWUIPause pause;
 	public LoadingBar towerBar;
 	/// <summary>
+	/// The result panel, hidden until the round ends: the result rows and its Continue button.
+	/// </summary>
+	public GameObject resultPanel;
+	/// <summary>
 	/// The result rows, hidden until the round ends.
 	/// </summary>
 	public SWUIStat[] stats;
@@ -87,6 +91,7 @@ public class SWGameManager : MonoBehaviour {
 			if(stats[i].isHero)
 				coins += stats[i].priceOnly ? stats[i].price : kills * stats[i].price;
 		GameData.Coin += coins;
+		resultPanel.SetActive(true);
 		for(int i = 0 ; i < stats.Length ; i++) {
 			// The rows read time in frames at 60 per second.
 			stats[i].value = stats[i].isHero && !stats[i].priceOnly ? kills : stats[i].isTime ? (int)(battleTime * 60f) : coins;
@@ -96,10 +101,10 @@ public class SWGameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called by the pause button.
+	/// Called by the pause button; it does nothing while the pause panel still shows.
 	/// </summary>
 	void Pause() {
-		if(gameState == GameState.Pause || gameState == GameState.GameOver) return;
+		if(gameState == GameState.Pause || gameState == GameState.GameOver || pause.gameObject.activeSelf) return;
 		sebelumPause = gameState;
 		gameState = GameState.Pause;
 		pause.Panggil();

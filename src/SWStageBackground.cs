@@ -26,15 +26,15 @@ public class SWStageBackground : MonoBehaviour {
 	}
 
 	void Update () {
-		if(gameManager.gameState == SWGameManager.GameState.Battle) {
-			if(Input.GetMouseButtonDown(0)) {
-				tapX = PointerX();
-				tapCameraX = cameraX;
-			}
-			else if(Input.GetMouseButton(0)) {
-				// The scene follows the finger: swiping left moves the camera right.
-				cameraX = tapCameraX - (PointerX() - tapX);
-			}
+		// Out of battle the swipe starts again each frame, so a finger held into the battle
+		// moves the camera only by how far it moves from then on.
+		if(gameManager.gameState != SWGameManager.GameState.Battle || Input.GetMouseButtonDown(0)) {
+			tapX = PointerX();
+			tapCameraX = cameraX;
+		}
+		else if(Input.GetMouseButton(0)) {
+			// The scene follows the finger: swiping left moves the camera right.
+			cameraX = tapCameraX - (PointerX() - tapX);
 		}
 		cameraX = Mathf.Max(-minmaxCameraX, Mathf.Min(cameraX, minmaxCameraX));
 		Vector3 pos = battleCamera.transform.position;
@@ -44,9 +44,12 @@ public class SWStageBackground : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called by the minimap scrollbar's value change.
+	/// Called by the minimap scrollbar's value change. The swipe starts again from here, so a
+	/// finger that the scrollbar took moves the camera only through the scrollbar.
 	/// </summary>
 	public void ScrollTo(float value) {
 		cameraX = (value * 2f - 1f) * minmaxCameraX;
+		tapX = PointerX();
+		tapCameraX = cameraX;
 	}
 }

@@ -89,8 +89,8 @@ public class BattleTests {
 	}
 
 	/// <summary>
-	/// The battle scene: manager, stage camera, minimap, Ready-Go, tower bar, the hidden result rows
-	/// (hero at 30, price-only 50, time, coins), the two bases at -8 and 8, the hero canvas (slot 0:
+	/// The battle scene: manager, stage camera, minimap, Ready-Go, tower bar, the hidden result panel
+	/// (Continue at 0,3; rows: hero at 30, price-only 50, time, coins), the two bases at -8 and 8, the hero canvas (slot 0:
 	/// hero 1 picked, cooldown 1s) and one enemy hero at enemyX.
 	/// </summary>
 	void Build(float enemyX = 4f) {
@@ -116,9 +116,15 @@ public class BattleTests {
 		Add<MeshFilter>(bar);
 		Add<MeshRenderer>(bar);
 		gm.towerBar = bar.AddComponent<LoadingBar>();
+		GameObject result = gm.resultPanel = Obj("Result", root.transform, false);
+		SWUITemplate uit = result.AddComponent<SWUITemplate>();
+		uit.uiCamera = Camera.main;
+		uit.isShow = true;
+		uit.buttons = new[] { new SWUITemplate.ButtonParam { targetGameObject = root, methodCall = "BackToMap",
+			collider2D = Scene.Button("Continue", 0f, 3f, result.transform).GetComponent<Collider2D>() } };
 		rows = gm.stats = new SWUIStat[4];
 		for (int i = 0; i < 4; i++) {
-			SWUIStat stat = rows[i] = Obj("Row", root.transform, false).AddComponent<SWUIStat>();
+			SWUIStat stat = rows[i] = Obj("Row", result.transform, false).AddComponent<SWUIStat>();
 			stat.iconStat = Scene.Add<SpriteRenderer>("Icon", stat.transform);
 			stat.kotakBiru = Scene.Add<SpriteRenderer>("Box", stat.transform);
 			stat.killCount = Text(stat.transform);
@@ -219,19 +225,44 @@ public class BattleTests {
 		Assert.Equal(5f, Camera.main.transform.position.x, 3);
 		Assert.Equal(0.75f, ready.scrolle.value, 3);
 
+		// A finger held still as Ready-Go ends leaves the camera where it was.
+		Engine.Press(new Vector3(-3f, 0f, 0f));
 		ready.SendMessage("Disable");
-		Engine.Frame();
+		Engine.Frames(2);
 		Assert.Equal(SWGameManager.GameState.Battle, gm.gameState);
+		Assert.Equal(5f, Camera.main.transform.position.x, 3);
+		Engine.Release();
 		// A swipe to the right moves the camera left, within its bounds.
 		Engine.Press(new Vector3(5f, 0f, 0f));
 		Engine.Drag(new Vector3(7f, 0f, 0f));
 		Engine.Release();
 		Assert.Equal(3f, Camera.main.transform.position.x, 2);
 		Assert.Equal(0.65f, ready.scrolle.value, 2);
-		// The minimap scrollbar's value change moves the camera.
-		gm.stageBackground.ScrollTo(0.25f);
+		// A finger dragging the minimap scrollbar's handle left moves the camera with it.
+		ScrollbarDrag handle = gm.gameObject.AddComponent<ScrollbarDrag>();
+		handle.value = 0.65f;
+		Engine.Press(Vector3.zero);
+		for (int i = 1; i <= 4; i++) {
+			handle.value = 0.65f - 0.1f * i;
+			Engine.Drag(new Vector3(-0.5f * i, 0f, 0f));
+		}
 		Engine.Frame();
 		Assert.Equal(-5f, Camera.main.transform.position.x, 3);
+		Assert.Equal(0.25f, ready.scrolle.value, 3);
+	}
+
+	/// <summary>
+	/// The UI's part for a finger on the minimap scrollbar: each frame, before the scripts' Update,
+	/// the handle's value is set and its value change calls ScrollTo.
+	/// </summary>
+	class ScrollbarDrag : MonoBehaviour {
+		public float value;
+
+		void Update() {
+			SWGameManager gm = GetComponent<SWGameManager>();
+			gm.readyGo.scrolle.value = value;
+			gm.stageBackground.ScrollTo(value);
+		}
 	}
 
 	[Fact]
@@ -347,8 +378,12 @@ public class BattleTests {
 				Find("Ghost").behaviour.FireAttackEvent();
 			}
 		}
-		Assert.False(rows[0].gameObject.activeSelf);
+		// Continue takes no tap while the result panel hides.
+		Engine.Tap(new Vector3(0f, 3f, 0f));
+		Assert.Equal(-1, Scene.Faded());
+		Assert.False(gm.resultPanel.activeSelf);
 		enemy.AttackMe(100f);
+		Assert.True(gm.resultPanel.activeSelf);
 		Assert.Equal(SWGameManager.GameState.GameOver, gm.gameState);
 		Assert.Equal(1, GameData.SilverKey);
 		Assert.True(GameData.IsNewSilverKey);
@@ -503,6 +538,14 @@ public class BattleTests {
 
 		gm.SendMessage("Resume");
 		Assert.Equal(SWGameManager.GameState.Battle, gm.gameState);
+		// The HUD pause does nothing while HidePause plays; once the panel hides, it pauses again.
+		gm.SendMessage("Pause");
+		pause.SendMessage("GakBisaDipencet");
+		pause.SendMessage("Disable");
+		Assert.Equal(SWGameManager.GameState.Battle, gm.gameState);
+		gm.SendMessage("Pause");
+		Assert.Equal(SWGameManager.GameState.Pause, gm.gameState);
+		Assert.True(pause.gameObject.activeSelf);
 
 		// Out of the tutorial, give-up fades from the battle scene to the map.
 		Build(20f);

@@ -298,7 +298,10 @@ public class MapPickTests {
 	public void PickHeroesIntoSlotsTakeOutScrollAndLeave() {
 		BuildPickHeroes();
 		Assert.False(Badge(0).activeSelf);
-		Engine.Tap(heroBox.heroList[1].position);
+		// A tap whose finger wobbles a pixel up still picks.
+		Engine.Press(heroBox.heroList[1].position);
+		Engine.Drag(heroBox.heroList[1].position + new Vector3(0f, 0.021f, 0f));
+		Engine.Release();
 		Engine.Tap(heroBox.heroList[2].position);
 		Engine.Tap(heroBox.heroList[0].position);
 		Assert.Equal(new int[] { 1, 0, -1 }, GameData.HeroSlot);
