@@ -22,7 +22,7 @@ public class DHCloudMove : MonoBehaviour {
 
     void initCloud()
     {
-        speed = Random.Range(0.001f, 0.01f) * ((speed < 0) ? 1 : -1);
+        speed = Random.Range(0.001f, 0.01f) * ((speed < 0) ? -1 : 1);
         Vector3 temp = transform.position;
         // Respawn at x=31 when moving left or -31 when moving right, upstream of the view.
         temp.x = 31 * ((speed < 0) ? 1 : -1);

@@ -17,8 +17,8 @@ public class DHFreeCoinBox : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Only the Minutes part is compared, so 0:45 remaining already counts as ready.
-        if (GameData.main.GetCoinCooldown().Minutes <= 0)
+        // Ready only once the whole cooldown has run out.
+        if (GameData.main.GetCoinCooldown().TotalSeconds <= 0)
         {
             mycollider.enabled = true;
             buttontext.Text = "Get";

@@ -12,9 +12,8 @@ public class DHFreeDiamondBox : MonoBehaviour
 
     void Update()
     {
-        // Only Minutes is checked, so with 0 minutes and 45 seconds left the button already
-        // unlocks.
-        if (GameData.main.GetDiamondCooldown().Minutes <= 0)
+        // The button unlocks only once the whole cooldown has run out.
+        if (GameData.main.GetDiamondCooldown().TotalSeconds <= 0)
         {
             mycollider.enabled = true;
             buttontext.Text = "Get";

@@ -50,9 +50,9 @@ public class DHFreeItemConfirm : MonoBehaviour {
 				System.Action<string> onAdClosed = (result) =>{
 					DisableOther (false);
 					Debug.Log(result.ToString());
+					yesbutton.transform.localScale = oriscale;
 					if(result.Equals("Finished")){
 						randomingfreeitem.gameObject.SetActive (true);
-						yesbutton.transform.localScale = oriscale;
 					}
 				};
 				DHAds.Instance.ShowAds (onAdClosed);

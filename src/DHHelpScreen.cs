@@ -41,6 +41,7 @@ public class DHHelpScreen : MonoBehaviour
         {
             helpscreens[i].gameObject.SetActive(false);
         }
+        isclosing = false;
 
         ShowGeany();
     }

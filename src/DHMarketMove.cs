@@ -40,6 +40,10 @@ public class DHMarketMove : MonoBehaviour
 			if (this.worldPos.y > -2.6f && this.worldPos.y < 2.5f) {
 				float x = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
 
+				// A new touch starts its run where it is pressed.
+				if (Input.GetMouseButtonDown(0)) {
+					this.vx = x;
+				}
 
 				// An unchanged x ends the run, so a pause mid-drag restarts the count.
 				if (vx == x) {

@@ -104,10 +104,12 @@ public class DHNotEnoughDiamond : MonoBehaviour
 				// close runs before the page change so shopinfo is enabled when it switches to
 				// diamonds.
 				shopinfo.setToDiamondPage();
+				buttonYes.localScale = oriScale;
 			}
 			else if(buttonNo.GetComponent<Collider2D>().OverlapPoint(worldpos))
 			{
 				close();
+				buttonNo.localScale = oriScale;
 			}
 		}
 		else if(Input.GetMouseButton(0))

@@ -64,12 +64,14 @@ public class DHRemoveFreeItemConfirm : MonoBehaviour {
                 DisableOther(false);
 
                 animator.SetTrigger("close");
+                yesbutton.transform.localScale = oriscale;
             }
             else if(nobutton.OverlapPoint(worldpos))
             {
                 DisableOther(false);
 
                 animator.SetTrigger("close");
+                nobutton.transform.localScale = oriscale;
             }
         }
         else if (Input.GetMouseButton(0))

@@ -288,9 +288,8 @@ public class DHShopInfo : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// The glow shows while less than a whole minute is left on the cooldown. Only the Minutes
-		// part is checked, so hours are ignored.
-		if(GameData.main.GetCoinCooldown().Minutes<=0)
+		// The glow shows once the cooldown has run out.
+		if(GameData.main.GetCoinCooldown().TotalSeconds<=0)
 		{
 			glowcoin.gameObject.SetActive(true);
 		}
@@ -299,7 +298,7 @@ public class DHShopInfo : MonoBehaviour
 			glowcoin.gameObject.SetActive(false);
 		}
 
-		if(GameData.main.GetDiamondCooldown().Minutes<=0)
+		if(GameData.main.GetDiamondCooldown().TotalSeconds<=0)
 		{
 			glowdiamond.gameObject.SetActive(true);
 		}

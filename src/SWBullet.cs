@@ -72,6 +72,11 @@ public class SWBullet : MonoBehaviour {
 							i--;
 						}
 					}
+					else {
+						// A destroyed opponent sent no exit, so it leaves here.
+						opp.RemoveAt(i);
+						i--;
+					}
 				}
 
 				bool found = false;

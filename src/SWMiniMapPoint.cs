@@ -24,7 +24,7 @@ public class SWMiniMapPoint : MonoBehaviour {
     
     // Update is called once per frame
     void Update () {
-        if(sopo){
+        if(sopo && miniMap){
             // Maps world x into minimap space. With minmaxCameraX 20 and minmaxScroll 100, x = 10
             // gives a local x of 50. The y is pinned to 0 and z is kept.
             transform.localPosition = new Vector3(sopo.localPosition.x / miniMap.gameManager.stageBackground.minmaxCameraX * miniMap.minmaxScroll , 0f ,transform.localPosition.z);

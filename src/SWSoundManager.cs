@@ -76,6 +76,7 @@ public class SWSoundManager : MonoBehaviour {
 		if(randomBegin){
 			nowPlaying = Random.Range(0, demusik.Length);
 		}else{
+			SetDefaultAudioClip();
 			nowPlaying = defaultAudioClip;
 		}
 		StartCoroutine(Playlist());

@@ -319,7 +319,22 @@ public class BattleTests {
 		Shoot(archer);
 		Assert.Equal(40f, zombie.curHealth);
 		Assert.Equal(100f, enemy.curHealth);
-		zombie.gameObject.SetActive(false);
+		// A hero killed inside a flying bullet's area leaves the hit to the next opponent.
+		float x = zombie.transform.position.x;
+		SWHero second = Hero("Zombie", x, true, gm.transform);
+		SWHero knight = Hero("Knight", x - 1f, false, gm.transform);
+		second.gameObject.SetActive(true);
+		knight.gameObject.SetActive(true);
+		Engine.Frame();
+		archer.behaviour.FireAttackEvent();
+		Engine.Frames(3);
+		for (int i = 0; i < 4; i++) {
+			knight.behaviour.FireAttackEvent();
+		}
+		Engine.Frames(10);
+		Assert.True(zombie == null);
+		Assert.Equal(40f, second.curHealth);
+		second.gameObject.SetActive(false);
 		Shoot(archer);
 		Assert.Equal(90f, enemy.curHealth);
 		for (int i = 0; i < 5; i++) {

@@ -230,11 +230,12 @@ public class MapPickTests {
 		float x = c.transform.position.x;
 		Engine.Frames(10);
 		Assert.Equal(Math.Sign(c.speed), Math.Sign(c.transform.position.x - x));
-		// Gone off the edge it heads to, it comes back upstream, heading into the view.
-		c.transform.position = new Vector3(40f * Math.Sign(c.speed), 0f, 0f);
+		// Gone off the edge it heads to, it comes back on the far side, heading the same way.
+		int way = Math.Sign(c.speed);
+		c.transform.position = new Vector3(40f * way, 0f, 0f);
 		Engine.Frame();
-		Assert.Equal(31f, Math.Abs(c.transform.position.x), 2);
-		Assert.Equal(-Math.Sign(c.transform.position.x), Math.Sign(c.speed));
+		Assert.Equal(-31f * way, c.transform.position.x, 2);
+		Assert.Equal(way, Math.Sign(c.speed));
 
 		// Each fog sprite, once out of view ahead, jumps one width behind the other.
 		Assert.Equal(fog.kabut1.position.x - 80f, fog.kabut2.position.x, 3);

@@ -286,6 +286,10 @@ public class MenuTests {
 		Engine.Frame();
 		Assert.False(help.gameObject.activeSelf);
 		Assert.True(menu.enabled);
+		// Opened again, it waits for its show clip and does not close at once.
+		Tap(-6, -1);
+		Engine.Frame();
+		Assert.True(help.gameObject.activeSelf);
 	}
 
 	[Fact]
