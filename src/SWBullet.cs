@@ -64,16 +64,9 @@ public class SWBullet : MonoBehaviour {
 		if( masuk ) {
 			if( opp.Count > 0 ) {
 				for( int i = 0 ; i < opp.Count ; i++ ) {
-					if( opp[i] != null ) {
-						// Stepping i back after RemoveAt keeps the next element from being
-						// skipped.
-						if( !opp[i].enabled || !opp[i].gameObject.activeSelf || !opp[i].gameObject.activeInHierarchy ) {
-							opp.RemoveAt(i);
-							i--;
-						}
-					}
-					else {
-						// A destroyed opponent sent no exit, so it leaves here.
+					// Stepping i back after RemoveAt keeps the next element from being skipped. A
+					// destroyed opponent sent no exit, so it leaves here too.
+					if( opp[i] == null || !opp[i].enabled || !opp[i].gameObject.activeSelf || !opp[i].gameObject.activeInHierarchy ) {
 						opp.RemoveAt(i);
 						i--;
 					}
