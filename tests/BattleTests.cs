@@ -1,4 +1,4 @@
-// The battle (jobs 23-29): a battle scene built in code under its SWGameManager, run for frames.
+// The battle: a battle scene built in code under its SWGameManager, run for frames.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

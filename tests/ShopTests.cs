@@ -1,4 +1,4 @@
-// The shop (jobs 9-15): its five pages and popups built in code as the scene joins them.
+// The shop: its five pages and popups built in code as the scene joins them.
 using UnityEngine;
 using Xunit;
 
