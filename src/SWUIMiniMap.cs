@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -18,7 +17,7 @@ public class SWUIMiniMap : MonoBehaviour
 	{
 		if (this.gameManager == null)
 		{
-			this.gameManager = base.GetComponentInParent<SWGameManager>();
+			this.gameManager = GetComponentInParent<SWGameManager>();
 		}
 		// A gameState of 0 means the manager has not been set up yet, so the mini-map triggers
 		// SuperInit itself.
@@ -32,11 +31,11 @@ public class SWUIMiniMap : MonoBehaviour
 	{
 		if (tower && this.pointTower)
 		{
-			SWMiniMapPoint swminiMapPoint = UnityEngine.Object.Instantiate<SWMiniMapPoint>(this.pointTower);
-			swminiMapPoint.transform.parent = base.transform;
-			swminiMapPoint.sopo = tower.transform;
+			SWMiniMapPoint miniMapPoint = Instantiate(this.pointTower);
+			miniMapPoint.transform.parent = transform;
+			miniMapPoint.sopo = tower.transform;
 			// Every tower marker uses enemyColor, whatever side the tower is on.
-			swminiMapPoint.pentol.color = this.enemyColor;
+			miniMapPoint.pentol.color = this.enemyColor;
 		}
 	}
 	
@@ -44,25 +43,25 @@ public class SWUIMiniMap : MonoBehaviour
 	{
 		if (hero && this.point)
 		{
-			SWMiniMapPoint swminiMapPoint = UnityEngine.Object.Instantiate<SWMiniMapPoint>(this.point);
-			swminiMapPoint.transform.parent = base.transform;
+			SWMiniMapPoint miniMapPoint = Instantiate(this.point);
+			miniMapPoint.transform.parent = transform;
 			// Maps camera range to marker range: with minmaxCameraX 20 and minmaxScroll 5, a hero
 			// at x 8 starts at local x 2. Throws if minmaxCameraX is 0.
-			swminiMapPoint.transform.localPosition = new Vector3(hero.transform.localPosition.x / this.gameManager.stageBackground.minmaxCameraX * this.minmaxScroll, 0f, swminiMapPoint.transform.localPosition.z);
-			swminiMapPoint.sopo = hero.transform;
+			miniMapPoint.transform.localPosition = new Vector3(hero.transform.localPosition.x / this.gameManager.stageBackground.minmaxCameraX * this.minmaxScroll, 0f, miniMapPoint.transform.localPosition.z);
+			miniMapPoint.sopo = hero.transform;
 			if (hero.isEnemy)
 			{
-				swminiMapPoint.pentol.color = this.enemyColor;
+				miniMapPoint.pentol.color = this.enemyColor;
 			}
 			else
 			{
-				swminiMapPoint.pentol.color = this.playerColor;
+				miniMapPoint.pentol.color = this.playerColor;
 			}
 		}
 	}
 	
 	private void OnDrawGizmos()
 	{
-		Gizmos.DrawLine(new Vector3(base.transform.position.x - this.minmaxScroll, base.transform.position.y, base.transform.position.z), new Vector3(base.transform.position.x + this.minmaxScroll, base.transform.position.y, base.transform.position.z));
+		Gizmos.DrawLine(new Vector3(transform.position.x - this.minmaxScroll, transform.position.y, transform.position.z), new Vector3(transform.position.x + this.minmaxScroll, transform.position.y, transform.position.z));
 	}
 }

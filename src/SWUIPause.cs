@@ -14,7 +14,7 @@ public class SWUIPause : MonoBehaviour
 	{
 		if (this.gameManager == null)
 		{
-			this.gameManager = base.GetComponentInParent<SWGameManager>();
+			this.gameManager = GetComponentInParent<SWGameManager>();
 		}
 		// The bgm and sfx sprites are "off" overlays, shown only while that sound is disabled.
 		if (!GameData.IsSoundMusicActive)
@@ -81,7 +81,7 @@ public class SWUIPause : MonoBehaviour
 	
 	public void Panggil()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		this.animasi.PlayQueued("ShowPause");
 	}
 	
@@ -101,6 +101,6 @@ public class SWUIPause : MonoBehaviour
 	
 	private void Disable()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

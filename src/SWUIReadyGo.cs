@@ -13,7 +13,7 @@ public class SWUIReadyGo : MonoBehaviour
 	{
 		if (this.gameManager == null)
 		{
-			this.gameManager = base.GetComponentInParent<SWGameManager>();
+			this.gameManager = GetComponentInParent<SWGameManager>();
 		}
 	}
 	
@@ -31,13 +31,13 @@ public class SWUIReadyGo : MonoBehaviour
 	
 	public void StartAnimation()
 	{
-		base.gameObject.SetActive(true);
-		base.enabled = true;
-		base.GetComponent<Animation>().PlayQueued("ReadyGo");
+		gameObject.SetActive(true);
+		enabled = true;
+		GetComponent<Animation>().PlayQueued("ReadyGo");
 	}
 	
 	private void Disable()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

@@ -56,13 +56,13 @@ public class SWUIStat : MonoBehaviour
 	{
 		// Stops running tweens so a late oncomplete or onupdate cannot overwrite the final figures
 		// set below.
-		iTween.Stop(base.gameObject);
+		iTween.Stop(gameObject);
 		this.iconStat.gameObject.SetActive(true);
 		this.iconStat.sprite = this.icon;
 		if (this.endState)
 		{
-			base.transform.position = this.endState.position;
-			base.transform.localScale = this.endState.localScale;
+			transform.position = this.endState.position;
+			transform.localScale = this.endState.localScale;
 		}
 		if (this.isHero)
 		{
@@ -115,8 +115,8 @@ public class SWUIStat : MonoBehaviour
 	
 	private void BeginMoveScale()
 	{
-		base.transform.position = this.beginState.position;
-		base.transform.localScale = this.beginState.localScale;
+		transform.position = this.beginState.position;
+		transform.localScale = this.beginState.localScale;
 		if (this.isHero && !this.priceOnly)
 		{
 			this.kotakBiru.gameObject.SetActive(true);
@@ -133,7 +133,7 @@ public class SWUIStat : MonoBehaviour
 		hashtable.Add("position", this.endState);
 		hashtable.Add("time", this.timeTransforming);
 		hashtable.Add("easetype", iTween.EaseType.easeInQuad);
-		iTween.MoveTo(base.gameObject, hashtable);
+		iTween.MoveTo(gameObject, hashtable);
 		// Clearing reuses the table; iTween.MoveTo has already read it, so the scale tween gets
 		// only its own keys.
 		hashtable.Clear();
@@ -143,7 +143,7 @@ public class SWUIStat : MonoBehaviour
 		// Counting begins only once the scale tween ends, so the text appears after the row has
 		// arrived.
 		hashtable.Add("oncomplete", "BeginCountStat");
-		iTween.ScaleTo(base.gameObject, hashtable);
+		iTween.ScaleTo(gameObject, hashtable);
 	}
 	
 	private void BeginCountStat()
@@ -162,7 +162,7 @@ public class SWUIStat : MonoBehaviour
 				hashtable.Add("to", this.price);
 				hashtable.Add("time", this.timeCounting);
 				hashtable.Add("onupdate", "OnUpdatePrice");
-				iTween.ValueTo(base.gameObject, hashtable);
+				iTween.ValueTo(gameObject, hashtable);
 			}
 			else
 			{
@@ -177,13 +177,13 @@ public class SWUIStat : MonoBehaviour
 				hashtable.Add("to", this.value);
 				hashtable.Add("time", this.timeCounting);
 				hashtable.Add("onupdate", "OnUpdateValue");
-				iTween.ValueTo(base.gameObject, hashtable);
+				iTween.ValueTo(gameObject, hashtable);
 				hashtable.Clear();
 				hashtable.Add("from", 0);
 				hashtable.Add("to", this.price * this.value);
 				hashtable.Add("time", this.timeCounting);
 				hashtable.Add("onupdate", "OnUpdatePrice");
-				iTween.ValueTo(base.gameObject, hashtable);
+				iTween.ValueTo(gameObject, hashtable);
 			}
 		}
 		else
@@ -193,12 +193,12 @@ public class SWUIStat : MonoBehaviour
 			this.killPrice.gameObject.SetActive(false);
 			this.otherText1.gameObject.SetActive(true);
 			this.otherText2.gameObject.SetActive(false);
-			Hashtable hashtable2 = new Hashtable();
-			hashtable2.Add("from", 0);
-			hashtable2.Add("to", this.value);
-			hashtable2.Add("time", this.timeCounting);
-			hashtable2.Add("onupdate", "OnUpdateCount");
-			iTween.ValueTo(base.gameObject, hashtable2);
+			Hashtable hashtable = new Hashtable();
+			hashtable.Add("from", 0);
+			hashtable.Add("to", this.value);
+			hashtable.Add("time", this.timeCounting);
+			hashtable.Add("onupdate", "OnUpdateCount");
+			iTween.ValueTo(gameObject, hashtable);
 		}
 	}
 	
