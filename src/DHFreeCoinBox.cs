@@ -26,7 +26,7 @@ public class DHFreeCoinBox : MonoBehaviour {
         }
         else
         {
-            mycollider.enabled = false; ;
+            mycollider.enabled = false;
             // Two minutes five seconds shows as 02:05.
             string time = string.Format("{0:00}:{1:00}", GameData.main.GetCoinCooldown().Minutes, GameData.main.GetCoinCooldown().Seconds);
             buttontext.Text = time;

@@ -45,7 +45,7 @@ public class DHFreeDiamondConfirm : MonoBehaviour {
 				// restores the shop.
 				System.Action<string> adsCallback = delegate (string result){
 					DisableOther(false);
-					Debug.Log(result.ToString());
+					Debug.Log(result);
 					if (result.Equals("Finished")){
 						GameData.AddDiamond(50);
 						GameData.main.SetNewDiamondCooldown();

@@ -49,7 +49,7 @@ public class DHFreeItemConfirm : MonoBehaviour {
 				// free item is rolled only when the result string is exactly "Finished".
 				System.Action<string> onAdClosed = (result) =>{
 					DisableOther (false);
-					Debug.Log(result.ToString());
+					Debug.Log(result);
 					yesbutton.transform.localScale = oriscale;
 					if(result.Equals("Finished")){
 						randomingfreeitem.gameObject.SetActive (true);

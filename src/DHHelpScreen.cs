@@ -139,7 +139,7 @@ public class DHHelpScreen : MonoBehaviour
 
     private void SetButtonEffect(Collider2D button)
     {
-        if (button.OverlapPoint((Vector2)worldpos))
+        if (button.OverlapPoint(worldpos))
         {
             button.transform.localScale= zoomScale;
         }
@@ -168,7 +168,7 @@ public class DHHelpScreen : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             worldpos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            if (buttonNext.OverlapPoint((Vector2)worldpos))
+            if (buttonNext.OverlapPoint(worldpos))
             {
                 MusicManager.Instance.PlaySoundButton();
                 GotoNextTutor();
@@ -176,7 +176,7 @@ public class DHHelpScreen : MonoBehaviour
                 return;
             }
 
-            if (buttonBack.OverlapPoint((Vector2)worldpos))
+            if (buttonBack.OverlapPoint(worldpos))
             {
                 MusicManager.Instance.PlaySoundButton();
                 GotoPrevTutor();

@@ -93,7 +93,7 @@ public class DHOptionScreen : MonoBehaviour
     /// </summary>
     private void setTapEffect(Transform button)
     {
-        if (button.GetComponent<Collider2D>().OverlapPoint((Vector2)worldPos))
+        if (button.GetComponent<Collider2D>().OverlapPoint(worldPos))
         {
             button.localScale = zoomScale;
         }
@@ -116,21 +116,21 @@ public class DHOptionScreen : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            if (buttonBGM.GetComponent<Collider2D>().OverlapPoint((Vector2)worldPos))
+            if (buttonBGM.GetComponent<Collider2D>().OverlapPoint(worldPos))
             {
                 MusicManager.Instance.PlaySoundButton();
                 IsBGMActive = !IsBGMActive;
                 buttonBGM.localScale = oriScale;
                 return;
             }
-            if (buttonSound.GetComponent<Collider2D>().OverlapPoint((Vector2)worldPos))
+            if (buttonSound.GetComponent<Collider2D>().OverlapPoint(worldPos))
             {
                 MusicManager.Instance.PlaySoundButton();
                 IsSoundActive = !IsSoundActive;
                 buttonSound.localScale = oriScale;
                 return;
             }
-            if (buttonAbout.GetComponent<Collider2D>().OverlapPoint((Vector2)worldPos))
+            if (buttonAbout.GetComponent<Collider2D>().OverlapPoint(worldPos))
             {
                 MusicManager.Instance.PlaySoundButton();
                 aboutScreen.gameObject.SetActive(true);
@@ -140,7 +140,7 @@ public class DHOptionScreen : MonoBehaviour
                 buttonAbout.localScale = oriScale;
                 return;
             }
-            if (buttonReset.GetComponent<Collider2D>().OverlapPoint((Vector2)worldPos))
+            if (buttonReset.GetComponent<Collider2D>().OverlapPoint(worldPos))
             {
                 MusicManager.Instance.PlaySoundButton();
                 // The confirm dialog disables this component in its OnEnable, so no further option
@@ -149,7 +149,7 @@ public class DHOptionScreen : MonoBehaviour
                 buttonReset.localScale = oriScale;
                 return;
             }
-            if (buttonBack.GetComponent<Collider2D>().OverlapPoint((Vector2)worldPos))
+            if (buttonBack.GetComponent<Collider2D>().OverlapPoint(worldPos))
             {
                 // Back plays its click sound inside close(), so it is not played here as in the
                 // other branches.

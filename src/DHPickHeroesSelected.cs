@@ -15,9 +15,9 @@ public class DHPickHeroesSelected : MonoBehaviour {
 			// A mana of zero hides the parent object of the text, so the counter only shows for
 			// non-zero values.
 			if (_mana == 0) {
-				textmana.transform.parent.transform.gameObject.SetActive (false);
+				textmana.transform.parent.gameObject.SetActive (false);
 			} else {
-				textmana.transform.parent.transform.gameObject.SetActive (true);
+				textmana.transform.parent.gameObject.SetActive (true);
 			}
 		}
 	}

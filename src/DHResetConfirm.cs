@@ -28,7 +28,7 @@ public class DHResetConfirm : MonoBehaviour
 
     private void effectbutton(Collider2D button)
     {
-        if (button.OverlapPoint((Vector2)worldpos))
+        if (button.OverlapPoint(worldpos))
         {
             button.transform.localScale = zoomscale;
         }
@@ -47,7 +47,7 @@ public class DHResetConfirm : MonoBehaviour
             // Camera.main.
             worldpos = camera.ScreenToWorldPoint(Input.mousePosition);
 
-            if (yesbutton.OverlapPoint((Vector2)worldpos))
+            if (yesbutton.OverlapPoint(worldpos))
             {
                 MusicManager.Instance.PlaySoundButton();
                 // Progress is reset before the menu music stops and the fade with argument 1
@@ -61,7 +61,7 @@ public class DHResetConfirm : MonoBehaviour
                 Camera.main.GetComponent<TransitionHandler>().FadeIn(1);
                 return;
             }
-            if (nobutton.OverlapPoint((Vector2)worldpos))
+            if (nobutton.OverlapPoint(worldpos))
             {
                 MusicManager.Instance.PlaySoundButton();
                 DisableOther(false);

@@ -122,9 +122,9 @@ public class SWBullet : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D collidere) {
-		SWAgent sw = collidere.GetComponent<SWAgent> () as SWAgent;
+		SWAgent sw = collidere.GetComponent<SWAgent> ();
 		// Only an agent on the other side arms the hit; own-side agents are passed through.
-		if(!(sw == null))
+		if(sw != null)
 		if( sw.isEnemy != isEnemy ) masuk = true;
 	}	
 }
