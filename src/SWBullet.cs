@@ -54,10 +54,10 @@ public class SWBullet : MonoBehaviour {
 			trailTrans.autodestruct = true;
 		}
 		transform.localScale = Vector3.one;
-		Vector3 abc = target - transform.position;
+		Vector3 direction = target - transform.position;
 		// Faces the sprite along its flight path, e.g. a target up and to the right at equal
 		// distances gives 45 degrees.
-		transform.eulerAngles = new Vector3 (0, 0, Mathf.Atan2 (abc.y, abc.x) * Mathf.Rad2Deg);
+		transform.eulerAngles = new Vector3 (0, 0, Mathf.Atan2 (direction.y, direction.x) * Mathf.Rad2Deg);
 	}
 
 	void FixedUpdate() {

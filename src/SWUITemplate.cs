@@ -40,7 +40,7 @@ public class SWUITemplate : MonoBehaviour {
 	/// <summary>
 	/// Index of the button pressed on mouse down, or -1 when no press is in progress.
 	/// </summary>
-	private int wat=-1;
+	private int pressed=-1;
 
 	/// <summary>
 	/// Out-of-range indexes and entries with no target object are ignored silently.
@@ -63,7 +63,7 @@ public class SWUITemplate : MonoBehaviour {
 						if(buttons[i].OnDownSound){
 							buttons[i].OnDownSound.Play();
 						}
-						wat=i;
+						pressed=i;
 						break;
 					}
 				}
@@ -71,19 +71,19 @@ public class SWUITemplate : MonoBehaviour {
 			} else if (Input.GetMouseButton(0)){
 				// While held, the pressed button shows activeColour only when the pointer is still
 				// over it.
-				if(wat!=-1 && buttons[wat].collider2D && buttons[wat].spriteRenderer){
+				if(pressed!=-1 && buttons[pressed].collider2D && buttons[pressed].spriteRenderer){
 					tapPos = uiCamera.ScreenToWorldPoint(Input.mousePosition);
 
-					if(	buttons[wat].collider2D.OverlapPoint(tapPos)){
-						buttons[wat].spriteRenderer.color = buttons[wat].activeColour;
+					if(	buttons[pressed].collider2D.OverlapPoint(tapPos)){
+						buttons[pressed].spriteRenderer.color = buttons[pressed].activeColour;
 					} else {
-						buttons[wat].spriteRenderer.color = buttons[wat].normalColour;
+						buttons[pressed].spriteRenderer.color = buttons[pressed].normalColour;
 					}
 				}
 			}else if(Input.GetMouseButtonUp(0)){
 				tapPos = uiCamera.ScreenToWorldPoint(Input.mousePosition);
 				for(int i=0;i<buttons.Length;i++){
-					if(wat==i && buttons[i].collider2D){
+					if(pressed==i && buttons[i].collider2D){
 						// A release counts as a click only over the same button that took the
 						// press; dragging off cancels it.
 						if(buttons[i].collider2D.OverlapPoint(tapPos)){
@@ -92,17 +92,17 @@ public class SWUITemplate : MonoBehaviour {
 								buttons[i].OnUpSound.Play();
 							}
 							if(buttons[i].targetGameObject!=null){
-								buttons[i].targetGameObject.SendMessage(buttons[wat].methodCall,null,SendMessageOptions.DontRequireReceiver);
+								buttons[i].targetGameObject.SendMessage(buttons[pressed].methodCall,null,SendMessageOptions.DontRequireReceiver);
 							}
 						}
 						// The colour is reset whether or not the release was a click.
-						if(buttons[wat].spriteRenderer){
-							buttons[wat].spriteRenderer.color = buttons[wat].normalColour;
+						if(buttons[pressed].spriteRenderer){
+							buttons[pressed].spriteRenderer.color = buttons[pressed].normalColour;
 						}
 					}
 				}
 				// Cleared after every release so the next press starts fresh.
-				wat=-1;
+				pressed=-1;
 			}
 		}
 	}

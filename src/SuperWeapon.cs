@@ -10,7 +10,7 @@ public class SuperWeapon : MonoBehaviour {
 
 	public int maxTarget;
 
-	Collider2D[] Colli;
+	Collider2D[] colliders;
 
 	SWTower targetTower;
 
@@ -21,7 +21,7 @@ public class SuperWeapon : MonoBehaviour {
 	void Start () {
 		// The buffer size is fixed at Start. Any overlaps beyond maxTarget are not returned and
 		// take no damage.
-		Colli = new Collider2D[maxTarget];
+		colliders = new Collider2D[maxTarget];
 	}
 
 	bool aktif;
@@ -37,36 +37,34 @@ public class SuperWeapon : MonoBehaviour {
 	void FixedUpdate () {
 
 		if (this.aktif) {
-			int jumlahKena = area.OverlapAreaNonAlloc (this.Colli);
+			int jumlahKena = area.OverlapAreaNonAlloc (this.colliders);
 			if (jumlahKena > 0) {
-				for (int i = 0; i < this.Colli.Length && i < jumlahKena; i++){
-					this.targetHero = this.Colli [i].GetComponent<SWHero> ();
+				for (int i = 0; i < this.colliders.Length && i < jumlahKena; i++){
+					this.targetHero = this.colliders [i].GetComponent<SWHero> ();
 
 					if (this.targetHero != null) {
 						if (this.targetHero.gameObject.layer == LayerMask.NameToLayer ("Enemy")) {
 							// The damage is a percentage of max health split across the meteors.
 							// For example, 30 percent over 3 meteors on a hero with 500 max health
 							// gives 10 percent, which is 50.
-							float ferk = this.PresentageDamage / this.gameManager.jumlahMeteor;
+							float percent = this.PresentageDamage / this.gameManager.jumlahMeteor;
 
-							float pousDer = ferk * this.targetHero.maxHealth / 100f;
+							float damage = percent * this.targetHero.maxHealth / 100f;
 
-							this.targetHero.AttackMe(pousDer, 2.0f);
+							this.targetHero.AttackMe(damage, 2.0f);
 						}
 					} else {
-						this.targetTower = this.Colli [i].GetComponent<SWTower> ();
+						this.targetTower = this.colliders [i].GetComponent<SWTower> ();
 
 						if (this.targetTower != null) {
 							if (this.targetTower.gameObject.layer == LayerMask.NameToLayer ("EnemyBase")) {
-								float ferk = this.PresentageDamage / this.gameManager.jumlahMeteor;
+								float percent = this.PresentageDamage / this.gameManager.jumlahMeteor;
 
-								float pousDer = ferk * this.targetTower.maxHealth / 100f;
+								float damage = percent * this.targetTower.maxHealth / 100f;
 
 								// Tower damage is truncated to a whole number, so a share below 1
 								// deals 0.
-								int pous = (int) pousDer;
-
-								this.targetTower.AttackMe(pous);
+								this.targetTower.AttackMe((int) damage);
 							}
 						}
 					}
