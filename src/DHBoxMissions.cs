@@ -31,8 +31,8 @@ public class DHBoxMissions : MonoBehaviour
 
 	public void InitData() {
 		this.rewards = Achievement.Instance.GetRewardValue(this.index);
-		// Only status 2 counts as done here.
-		this.isDone = Achievement.Instance.GetStatus(this.index) == 2;
+		// Only a completed mission counts as done here, not a rewarded one.
+		this.isDone = Achievement.Instance.GetStatus(this.index) == Achievement.STATUS_COMPLETED;
 
 		this.transReward.GetComponent<TypogenicText>().Text = this.rewards.ToString();
 		this.transLocked.gameObject.SetActive(!this.isDone);

@@ -28,8 +28,7 @@ public class DHFreeCoinBox : MonoBehaviour {
         {
             mycollider.enabled = false;
             // Two minutes five seconds shows as 02:05.
-            string time = string.Format("{0:00}:{1:00}", GameData.main.GetCoinCooldown().Minutes, GameData.main.GetCoinCooldown().Seconds);
-            buttontext.Text = time;
+            buttontext.Text = string.Format("{0:00}:{1:00}", GameData.main.GetCoinCooldown().Minutes, GameData.main.GetCoinCooldown().Seconds);
             glowbackground.gameObject.SetActive(false);
         }
 	

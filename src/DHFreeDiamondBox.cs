@@ -23,9 +23,7 @@ public class DHFreeDiamondBox : MonoBehaviour
         {
             mycollider.enabled = false;
             // Example: 4 minutes 7 seconds shows "04:07".
-            string texttime = string.Format("{0:00}:{1:00}", GameData.main.GetDiamondCooldown().Minutes, GameData.main.GetDiamondCooldown().Seconds);
-
-            buttontext.Text = texttime;
+            buttontext.Text = string.Format("{0:00}:{1:00}", GameData.main.GetDiamondCooldown().Minutes, GameData.main.GetDiamondCooldown().Seconds);
             glowbackground.gameObject.SetActive(false);
         }
     }

@@ -31,7 +31,7 @@ public class DHPickHeroesUI : MonoBehaviour {
 			} else if (backButton.GetComponent<Renderer> ().IsOnPoint (worldPos)) {
 				MusicManager.Instance.PlaySoundButton();
 				backButton.localScale = buttonOri;
-				Camera.main.GetComponent<TransitionHandler>().FadeIn(3);
+				Camera.main.GetComponent<TransitionHandler>().FadeIn(TransitionHandler.GameState.GS_SHOP_MISSION);
 			}
 		} else if (Input.GetMouseButton (0)) {
 			worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
