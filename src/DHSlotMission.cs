@@ -8,8 +8,7 @@ public class DHSlotMission : MonoBehaviour
 	/// Refreshes every mission box from the current achievement data.
 	/// </summary>
 	public void InitAllData() {
-		int leng = this.boxmissions.Length;
-		for (int i = 0; i < leng; i++) {
+		for (int i = 0; i < this.boxmissions.Length; i++) {
 			this.boxmissions[i].InitData();
 		}
 	}
