@@ -227,11 +227,11 @@ public class MapPickTests {
 
 		// The cloud drifts its way at a small random speed.
 		Assert.InRange(Math.Abs(c.speed), 0.001f, 0.01f);
+		int way = Math.Sign(c.speed);
 		float x = c.transform.position.x;
 		Engine.Frames(10);
-		Assert.Equal(Math.Sign(c.speed), Math.Sign(c.transform.position.x - x));
+		Assert.Equal(way, Math.Sign(c.transform.position.x - x));
 		// Gone off the edge it heads to, it comes back on the far side, heading the same way.
-		int way = Math.Sign(c.speed);
 		c.transform.position = new Vector3(40f * way, 0f, 0f);
 		Engine.Frame();
 		Assert.Equal(-31f * way, c.transform.position.x, 2);
